@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace tk2dRuntime
+{
+	/// <summary>
+	/// Pairs a dependency test on a sprite collection with a forced rebuild.
+	/// </summary>
+	public interface ISpriteCollectionForceBuild
+	{
+		bool UsesSpriteCollection(tk2dSpriteCollectionData spriteCollection);
+		void ForceBuild();
+	}
+}
