@@ -206,13 +206,13 @@ public class LevelSelectionMenu : Menu
 	/// </summary>
 	private void OnMessageBoxCancelClicked(GameObject sender)
 	{		
-		if(NorlaNo.AldaRex.IsSessionValid())
+		if(NorlaNo.PlayRivals.IsSessionValid())
 		{
-			NorlaNo.AldaRex.SendAppRequestToFriends(Localisation.instance.GetText("ID_AskForLife"));	
+			NorlaNo.PlayRivals.SendAppRequestToFriends(Localisation.instance.GetText("ID_AskForLife"));	
 		}		
 		else
 		{
-			NorlaNo.AldaRex.GetGamerInfo(true);
+			NorlaNo.PlayRivals.GetGamerInfo(true);
 		}
 	}
 }

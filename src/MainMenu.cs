@@ -119,7 +119,7 @@ public class MainMenu : Menu
 		
 		// The login button label reflects the session state at creation time and is updated later
 		// by onLogin and OnFBLoggedIn.
-		if(NorlaNo.AldaRex.IsSessionValid())
+		if(NorlaNo.PlayRivals.IsSessionValid())
 		{
 			strLogin = Localisation.instance.GetText("ID_Logout");
 		}
@@ -287,19 +287,19 @@ public class MainMenu : Menu
 	
 	public void onInvites()
 	{
-		if(NorlaNo.AldaRex.IsSessionValid())
+		if(NorlaNo.PlayRivals.IsSessionValid())
 		{
-			NorlaNo.AldaRex.SendAppRequestToFriends(Localisation.instance.GetText("ID_MessageInviteShort"));	
+			NorlaNo.PlayRivals.SendAppRequestToFriends(Localisation.instance.GetText("ID_MessageInviteShort"));	
 		}		
 		else
 		{
-			NorlaNo.AldaRex.GetGamerInfo(true);
+			NorlaNo.PlayRivals.GetGamerInfo(true);
 		}
 	}	
 	
 	public void onShare()
 	{
-		if(NorlaNo.AldaRex.IsSessionValid())
+		if(NorlaNo.PlayRivals.IsSessionValid())
 		{	
 			string to = "me";	
 			string title = Localisation.instance.GetText(FBTextID.ID_GameTitle.ToString());
@@ -309,11 +309,11 @@ public class MainMenu : Menu
 			string pictureString = Config_Links.pictureLink;
 			string messageString = Localisation.instance.GetText("ID_MessageInvite");
 			
-			NorlaNo.AldaRex.FacebookPostDialog(to, title, messageString, message, linkString, pictureString, "User type the message");
+			NorlaNo.PlayRivals.FacebookPostDialog(to, title, messageString, message, linkString, pictureString, "User type the message");
 		}	
 		else
 		{
-			NorlaNo.AldaRex.GetGamerInfo(true);
+			NorlaNo.PlayRivals.GetGamerInfo(true);
 		}
 	}	
 	
@@ -323,9 +323,9 @@ public class MainMenu : Menu
 	/// </summary>
 	public void onLogin()
 	{
-		if(NorlaNo.AldaRex.IsSessionValid())
+		if(NorlaNo.PlayRivals.IsSessionValid())
 		{		
-			NorlaNo.AldaRex.LogoutFacebook();
+			NorlaNo.PlayRivals.LogoutFacebook();
 			
 			PlayerInfoBox.instance.ClearFBInfo();
 			
@@ -339,7 +339,7 @@ public class MainMenu : Menu
 		else
 		{
 			//Login to facebook
-			NorlaNo.AldaRex.GetGamerInfo(true);			
+			NorlaNo.PlayRivals.GetGamerInfo(true);			
 		}	
 	}		
 	
@@ -381,7 +381,7 @@ public class MainMenu : Menu
 	/// </summary>
 	private void OnFBLoggedIn(bool val)
 	{
-		if(NorlaNo.AldaRex.IsSessionValid())
+		if(NorlaNo.PlayRivals.IsSessionValid())
 		{		
 			btnFBLogin.Text = Localisation.instance.GetText("ID_Logout");
 		}		

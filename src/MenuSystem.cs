@@ -43,7 +43,7 @@ public class MenuSystem : MonoBehaviour
 	
 	void Start()
 	{
-		CP_Utility.StartAldaRex();
+		CP_Utility.StartPlayRivals();
 		
 		mainMenu = gameObject.GetComponent<MainMenu>();		
 		highscoreMenu = gameObject.GetComponent<HighscoreMenu>();
@@ -73,7 +73,7 @@ public class MenuSystem : MonoBehaviour
 		if(!PlayerProfile.ShortCutCreated)
 		{
 			PlayerProfile.ShortCutCreated = true;
-			NorlaNo.AldaRex.CreateShortcut("Candy Pop");
+			NorlaNo.PlayRivals.CreateShortcut("Candy Pop");
 		}	
 		
 		if (GlobalVariables.bAdUnionOn)

@@ -116,7 +116,7 @@ public class SummaryBox : MonoBehaviour
 		ShowStarsAnimation();
 		
 		//ONLY SHARE ON LEVEL COMPLETED
-		if (CP_Utility.bFacebookAutoshare && NorlaNo.AldaRex.IsSessionValid())
+		if (CP_Utility.bFacebookAutoshare && NorlaNo.PlayRivals.IsSessionValid())
 		{
 			ShareStatusOnFacebook();
 		}
@@ -174,7 +174,7 @@ public class SummaryBox : MonoBehaviour
 	{
 		// The check compares CurLevel before it is raised further down, so only a first clear of a
 		// new level shares, and not for the first two levels.
-		if (LevelBehaviors.bLevelWon && (int)PlayerProfile.CurLevel < GlobalVariables.curLevel && GlobalVariables.curLevel >= 2 && NorlaNo.AldaRex.IsSessionValid())
+		if (LevelBehaviors.bLevelWon && (int)PlayerProfile.CurLevel < GlobalVariables.curLevel && GlobalVariables.curLevel >= 2 && NorlaNo.PlayRivals.IsSessionValid())
 		{
 			print ("Sharing Story on facebook");
 			Hashtable props = new Hashtable();
@@ -336,13 +336,13 @@ public class SummaryBox : MonoBehaviour
 	
 	void OnMessageBoxCancelClicked(GameObject sender)
 	{
-		if (NorlaNo.AldaRex.IsSessionValid())
+		if (NorlaNo.PlayRivals.IsSessionValid())
 		{
-			NorlaNo.AldaRex.SendAppRequestToFriends(Localisation.instance.GetText("ID_AskForLife"));
+			NorlaNo.PlayRivals.SendAppRequestToFriends(Localisation.instance.GetText("ID_AskForLife"));
 		}
 		else
 		{
-			NorlaNo.AldaRex.GetGamerInfo(true);
+			NorlaNo.PlayRivals.GetGamerInfo(true);
 		}
 		
 	}
