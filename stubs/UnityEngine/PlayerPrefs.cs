@@ -1,0 +1,148 @@
+// Stand-in for UnityEngine.PlayerPrefs: kept in memory; when FilePath is set, written there (JSON) on every change and read by Load().
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+	public static class PlayerPrefs
+	{
+		static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
+		static string s_FilePath;
+
+		// Setting it loads the file when it exists.
+		public static string FilePath
+		{
+			get { return s_FilePath; }
+			set
+			{
+				s_FilePath = value;
+				if (value != null && File.Exists(value))
+					Load();
+			}
+		}
+
+		public static void Load()
+		{
+			s_Values.Clear();
+			if (s_FilePath == null || !File.Exists(s_FilePath))
+				return;
+			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(s_FilePath)))
+			{
+				JsonElement part;
+				if (doc.RootElement.TryGetProperty("int", out part))
+					foreach (JsonProperty p in part.EnumerateObject())
+						s_Values[p.Name] = p.Value.GetInt32();
+				if (doc.RootElement.TryGetProperty("float", out part))
+					foreach (JsonProperty p in part.EnumerateObject())
+						s_Values[p.Name] = (float)p.Value.GetDouble();
+				if (doc.RootElement.TryGetProperty("string", out part))
+					foreach (JsonProperty p in part.EnumerateObject())
+						s_Values[p.Name] = p.Value.GetString();
+			}
+		}
+
+		public static void Save()
+		{
+			if (s_FilePath == null)
+				return;
+			Dictionary<string, int> ints = new Dictionary<string, int>();
+			Dictionary<string, float> floats = new Dictionary<string, float>();
+			Dictionary<string, string> strings = new Dictionary<string, string>();
+			foreach (KeyValuePair<string, object> kv in s_Values)
+			{
+				if (kv.Value is int)
+					ints[kv.Key] = (int)kv.Value;
+				else if (kv.Value is float)
+					floats[kv.Key] = (float)kv.Value;
+				else
+					strings[kv.Key] = (string)kv.Value;
+			}
+			Dictionary<string, object> all = new Dictionary<string, object>();
+			all["int"] = ints;
+			all["float"] = floats;
+			all["string"] = strings;
+			string dir = Path.GetDirectoryName(Path.GetFullPath(s_FilePath));
+			if (!Directory.Exists(dir))
+				Directory.CreateDirectory(dir);
+			File.WriteAllText(s_FilePath, JsonSerializer.Serialize(all, new JsonSerializerOptions { WriteIndented = true, NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals }));
+		}
+
+		internal static void ClearMemory()
+		{
+			s_Values.Clear();
+		}
+
+		static void Set(string key, object value)
+		{
+			s_Values[key] = value;
+			Save();
+		}
+
+		public static void SetInt(string key, int value)
+		{
+			Set(key, value);
+		}
+
+		public static void SetFloat(string key, float value)
+		{
+			Set(key, value);
+		}
+
+		public static void SetString(string key, string value)
+		{
+			Set(key, value ?? "");
+		}
+
+		public static int GetInt(string key)
+		{
+			return GetInt(key, 0);
+		}
+
+		public static int GetInt(string key, int defaultValue)
+		{
+			object v;
+			return s_Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
+		}
+
+		public static float GetFloat(string key)
+		{
+			return GetFloat(key, 0f);
+		}
+
+		public static float GetFloat(string key, float defaultValue)
+		{
+			object v;
+			return s_Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
+		}
+
+		public static string GetString(string key)
+		{
+			return GetString(key, "");
+		}
+
+		public static string GetString(string key, string defaultValue)
+		{
+			object v;
+			return s_Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
+		}
+
+		public static bool HasKey(string key)
+		{
+			return s_Values.ContainsKey(key);
+		}
+
+		public static void DeleteKey(string key)
+		{
+			if (s_Values.Remove(key))
+				Save();
+		}
+
+		public static void DeleteAll()
+		{
+			s_Values.Clear();
+			Save();
+		}
+	}
+}
