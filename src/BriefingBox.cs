@@ -84,7 +84,7 @@ public class BriefingBox : MonoBehaviour
 			// placeholders matching the order passed here.
 			case GameType.TargetChocolatesAndMoves:	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetChocolatesAndMoves"), info.Moves, info.TargetScore);      	break;
 			case GameType.TargetChocolatesAndTime:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetChocolatesAndTime"), string.Format("{0}:{1}", (int)(info.Time/60), info.Time %60));  break;
-			case GameType.TargetJelly:   		objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJelly"), info.TargetScore, info.NumChocolates);   		break;
+			case GameType.TargetJelly:   		objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJelly"), info.TargetScore, info.NumJelly);   		break;
 			case GameType.TargetJellyAndMoves:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJellyAndMoves"), info.Moves, info.TargetScore);      	break;
 			case GameType.TargetJellyAndTime:   objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJellyAndTime"), string.Format("{0}:{1}", (int)(info.Time/60), info.Time %60), info.TargetScore);      	break;
 		}

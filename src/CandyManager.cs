@@ -154,7 +154,7 @@ public class CandyManager : MonoBehaviour
         SpawnJellies();
 
         // If this level is just a tutorial level
-        if (gameLevel.gameType == GameType.Tutorial || gameLevel.gameType == GameType.TutorialPowerups || gameLevel.gameType == GameType.TutorialChocolate)
+        if (gameLevel.gameType == GameType.TutorialPop || gameLevel.gameType == GameType.TutorialPowerups || gameLevel.gameType == GameType.TutorialChocolate)
         {
             DialogsManager.instance.StartTutorialDialog(gameLevel.gameType);
         }
@@ -585,7 +585,7 @@ public class CandyManager : MonoBehaviour
                 {
                     Candy candy = tempObj.GetComponent<Candy>();                            // Get the candy
 
-                    if (candy.HasNeighbourhoodCandy())
+                    if (candy.type != CandyType.Block_Chocolate && candy.HasNeighbourhoodCandy())
                     {
                         return true;
                     }

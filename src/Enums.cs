@@ -1,7 +1,7 @@
 #region ALL ENUM GENERIC TYPES do not erase this comments
 
 #region ANIMATION TYPES
-public enum TransitionType { Movement, Alpha, Scale };
+public enum TransitionType { Movement, Alpha, Scale, NULL, SLIDE = Movement, InOut = Movement };
 public enum CandyAnimType { Anim_CandyInitialise, Anim_CandySelected, Anim_CandyDestroy, Anim_CandyMove };
 public enum OtherAnimType { Anim_ScoreChanged, Anim_MainScoreChanged, Anim_LevelGroup_Over, Anim_LevelGroup_Idle, Anim_BtnClicked, Anim_MenuBorder};
 
@@ -107,7 +107,7 @@ public enum CandyType
     Block_Chocolate, Block_DoubleChocolate, Block_Jelly, Block_DoubleJelly,
 };
 
-public enum CoinType{ Silver, Bronze, Gold};
+public enum CoinType{ Coin, Star};
 
 public enum SwipeType{Left, Right, None};
 
@@ -222,16 +222,11 @@ public enum AchievementType {CandyPopper,
                              Max,
 };
 
-/// <summary>
-/// Shares five names with PowerupsType, each one higher here (HorizontalClear is 1, not 0), so an
-/// integer cast between the two lands on a different member.
-/// </summary>
-public enum StoreItemType{RemoveAds, HorizontalClear, VerticalClear, Bomb, MasterBomb, MagicCandy, Life, SmallCoinsPack, MediumCoinsPack, LargeCoinsPack};
 public enum PurchaseType{CoinsSmallPack, CoinsMediumPack, CoinsLargePack, None};
 
 public enum TouchState{ Down, Up, Moved, Hold};
 
-public enum EFadeType{FadeToBlack, FadeToNormal};
+public enum EFadeType{FadeToBlack, FadeToNormal, In = FadeToBlack};
 
 public enum ELanguage{ ELang_English, ELang_Myanmar, ELang_China};
 #endregion

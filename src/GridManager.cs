@@ -2,13 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public enum GridType
-{
-	Empty,
-	Bomb,
-	Chocolate
-}
-
 /// <summary>
 /// Singleton grid manager
 /// </summary>

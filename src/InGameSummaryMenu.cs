@@ -34,8 +34,8 @@ public class InGameSummaryMenu : InGameMenu
         // 3.6 gives 13, not 14.
         int currentScore = (int)InGameGUIManager.instance.actualScore + (int)InGameGUIManager.instance.bonusScore;
         int remainingCandy = CandyManager.instance.GetRemainingCandy();
-        int chocsLeft = InGameGUIManager.instance.chocolatesLeft;
-        int jellyLeft = InGameGUIManager.instance.jellyLeft;
+        int chocsLeft = LevelBehaviors.instance.ChocolatesLeft;
+        int jellyLeft = LevelBehaviors.instance.JellyLeft;
 
 
         bool bResult = false;

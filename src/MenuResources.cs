@@ -88,6 +88,14 @@ public class MenuResources : MonoBehaviour
     public static AudioClip SFX_Clappings;
     public static AudioClip SFX_Death;
 
+    //Text IDs
+    public static string Text_Successful = "ID_Successful";
+    public static string Text_MessageShareSuccessful = "ID_MessageShareSuccessful";
+    public static string Text_Error = "ID_Error";
+    public static string Text_MessageShareError = "ID_MessageShareError";
+    public static string Text_Sorry = "ID_Sorry";
+    public static string Text_Message_LifeRunOut = "ID_Message_LifeRunOut";
+
     /// <summary>
     /// Each loader only fills its own fields, so this order affects only the order of the log
     /// lines.
@@ -187,6 +195,7 @@ public class MenuResources : MonoBehaviour
         MessageBox = (GameObject)Resources.Load(resourcepath + "MessageBox");
         MessageBoxSmall = (GameObject)Resources.Load(resourcepath + "MessageBoxSmall");
         MessageBoxConfirmation = (GameObject)Resources.Load(resourcepath + "MessageBoxConfirmation");
+        MessageBoxWithButtons = (GameObject)Resources.Load(resourcepath + "MessageBoxWithButtons");
 
         FriendsMessageBox = (GameObject)Resources.Load(resourcepath+"FriendsMessageBox");
         FBRequestItem = (GameObject)Resources.Load(resourcepath + "FBRequestItem");
@@ -220,6 +229,7 @@ public class MenuResources : MonoBehaviour
         CheckObject(MessageBox, "MessageBox");
         CheckObject(MessageBoxSmall, "MessageBoxSmall");
         CheckObject(MessageBoxConfirmation, "MessageBoxConfirmation");
+        CheckObject(MessageBoxWithButtons, "MessageBoxWithButtons");
 
         CheckObject(FriendsMessageBox, "FriendsMessageBox");
         CheckObject(FBRequestItem, "FBRequestItem");

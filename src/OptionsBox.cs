@@ -12,6 +12,7 @@ public class OptionsBox : MonoBehaviour {
 	
 	public Transform[] spawnPoints;
 	
+	QuadButton btnHelp;
 	QuadButton btnStore;
 	QuadButton btnAchievement;
 	QuadButton btnMusic;
@@ -45,9 +46,13 @@ public class OptionsBox : MonoBehaviour {
 	void Start()
 	{
 		btnList = new ArrayList();
-		// spawnPoints index 0 is never used; indices 1 to 3 must exist or Start throws.
+		// spawnPoints indices 0 to 3 must exist or Start throws.
 		bShowed = false;
 		//Configure Quad buttons and attach to the parentTransform
+		btnHelp = (Instantiate(MenuResources.btnCircle,spawnPoints[0].position,Quaternion.identity) as GameObject).GetComponent<QuadButton>();
+		btnHelp.ActivateIcon(IconType.Icon_Help);
+		AttachToParent(spawnPoints[0],btnHelp);
+
 		btnStore = (Instantiate(MenuResources.btnCircle,spawnPoints[1].position,Quaternion.identity) as GameObject).GetComponent<QuadButton>();
 		btnStore.ActivateIcon(IconType.Icon_Store);
 		AttachToParent(spawnPoints[1],btnStore);
@@ -79,6 +84,10 @@ public class OptionsBox : MonoBehaviour {
 		
 		// Resume, Restart and Exit are never created in this class, so their branches here and in
 		// the tweens stay skipped while those fields are null.
+		if(btnHelp)
+		{
+			btnHelp.AddEventListener("onHelp");
+		}
 		if(btnStore)
 		{	
 			btnStore.AddEventListener("onStore");
@@ -142,6 +151,11 @@ public class OptionsBox : MonoBehaviour {
 		// Gives the backdrop a head start so the buttons pop in after it has begun growing.
 		yield return new WaitForSeconds(0.2f);
 				
+		if(btnHelp)
+		{
+			iTweenUtility.ScaleObjectTo(btnHelp.gameObject,new Vector3(1.0f,1.0f,1.0f),iTween.EaseType.spring,0.3f,0.0f);
+			yield return new WaitForSeconds(0.05f);
+		}
 		if(btnStore)
 		{
 			iTweenUtility.ScaleObjectTo(btnStore.gameObject,new Vector3(1.0f,1.0f,1.0f),iTween.EaseType.spring,0.3f,0.0f);
@@ -182,6 +196,11 @@ public class OptionsBox : MonoBehaviour {
 	IEnumerator HideOptions()
 	{
 
+		if(btnHelp)
+		{
+			iTweenUtility.ScaleObjectTo(btnHelp.gameObject,new Vector3(0.0f,0.0f,0.0f),iTween.EaseType.spring,0.3f,0.0f);
+			yield return new WaitForSeconds(0.1f);
+		}
 		if(btnStore)
 		{
 			iTweenUtility.ScaleObjectTo(btnStore.gameObject,new Vector3(0.0f,0.0f,0.0f),iTween.EaseType.spring,0.3f,0.0f);
@@ -238,7 +257,7 @@ public class OptionsBox : MonoBehaviour {
 	}
 	public void onHelp()
 	{
-		
+		Messenger<bool>.Invoke("OptionsBox_Help_Clicked",true);
 	}
 
 	public void onStore()

@@ -44,10 +44,10 @@ public class SpecialEffectsManager : MonoBehaviour {
 		Transform coin = null;
 		
 		switch(type){
-			case CoinType.Coin: coin = GameResources.Particle_Coin.transform; break;
-			case CoinType.Star: coin = GameResources.Particle_Star.transform; break;
+			case CoinType.Coin: coin = GameResources.Particle_Coins.transform; break;
+			case CoinType.Star: coin = GameResources.Star_Full.transform; break;
 			// Any type other than Coin uses the star particle.
-			default : coin = GameResources.Particle_Star.transform;break;
+			default : coin = GameResources.Star_Full.transform;break;
 		}
 		
 		// Despawn is scheduled at 0.6 s, just after the 0.5 s move below.

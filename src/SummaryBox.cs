@@ -268,7 +268,6 @@ public class SummaryBox : MonoBehaviour
 		if (!btnContinue.bActivated)
 			return;
 		
-		PlayerProfile.Lifes--;
 		FadeManager.instance.FadeTo(EFadeType.FadeToBlack,0.5f);
 		Invoke("NextLevel",0.6f);
 		

@@ -114,9 +114,9 @@ namespace NorlaNo
 			}
 			
 			if (callbackFunction != null)
-				Delete("gamer/delete_gamer", data, callbackFunction);
+				Delete("challenge/delete_challenge", data, callbackFunction);
 			else
-				Delete("gamer/delete_gamer", data, CallbackDeleteChallenge); 
+				Delete("challenge/delete_challenge", data, CallbackDeleteChallenge); 
 		}
 
 		/// <summary>
