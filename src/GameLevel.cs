@@ -24,10 +24,6 @@ public class GameLevel
 	public int ThreeStarsScore;
 	public int RewardCoins;
 	
-	public GameLevel(){
-		
-	}
-	
 	public void SetData(Hashtable data){
 		ID = GetInt(data, "ID");
 		gameType = (GameType)Enum.Parse(typeof(GameType), (string)data["gameType"]);
