@@ -173,6 +173,14 @@ namespace Player
 			return string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00})", world.x / 1080f, -world.y / 1920f);
 		}
 
+		/// <summary>On the screen, and not hidden by a switched-off renderer.</summary>
+		static bool Visible(GameObject o)
+		{
+			Vector3 p = o.transform.position;
+			Renderer r = o.GetComponent<Renderer>();
+			return (r == null || r.enabled) && p.x >= -50 && p.x <= 1130 && p.y <= 50 && p.y >= -1970;
+		}
+
 		/// <summary>The visible texts, the tappable objects and the IMGUI controls of the last frame.</summary>
 		public static string Describe()
 		{
@@ -183,13 +191,13 @@ namespace Player
 				tk2dTextMesh tk = o.GetComponent<tk2dTextMesh>();
 				TextMesh tm = o.GetComponent<TextMesh>();
 				string text = tk != null ? tk.text : tm != null ? tm.text : null;
-				if (!string.IsNullOrEmpty(text))
+				if (!string.IsNullOrEmpty(text) && Visible(o))
 					sb.AppendLine("text " + o.name + " " + Pos(o.transform.position) + ": " + text.Replace("\n", " | "));
 			}
 			foreach (GameObject o in Active())
 			{
 				BoxCollider box = o.GetComponent<BoxCollider>();
-				if (box != null && box.enabled)
+				if (box != null && box.enabled && Visible(o))
 					sb.AppendLine("tappable " + o.name + " " + Pos(o.transform.position));
 			}
 			foreach (GUIRecord r in EngineHost.GUIRecords)

@@ -339,12 +339,10 @@ public class CandyManager : MonoBehaviour
                     {
                         Candy lastCandy = (Candy)dataColumn[col];
 
-                        // A lower survivor replaces the previous one in moveList. The dataColumn
-                        // entry is removed and not put back, so a third hit in the same column is
-                        // added again as if new.
+                        // A lower survivor replaces the previous one in moveList and in dataColumn.
                         if (objToMove.curRow <= lastCandy.curRow)
                         {
-                            dataColumn.Remove(col);
+                            dataColumn[col] = objToMove;
                             moveList.Remove(lastCandy);
 
                             moveList.Add(objToMove);
