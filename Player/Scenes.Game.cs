@@ -23,6 +23,8 @@ namespace Player
 			Create<QuadUI>("QuadUI");	// INPUT
 
 			Spawn("Scenes/GameHUD", "GameHUD");
+			Spawn("Scenes/AchievementUtility", "AchievementUtility");
+			Create<AchievementsManager>("AchievementsManager");
 
 			GameObject menus = new GameObject("InGameMenuSystem");
 			menus.AddComponent<InGameMainMenu>();

@@ -16,10 +16,9 @@ namespace Player
 			Create<GameResources>("GameResources");
 			MenuLocalisation();
 
-			Create<PR_Connector>("PR_Connector");
-			Create<NorlaNo.PR_PluginsManager>("PR_PluginsManager");
+			// MenuSystem's Start makes the PlayRivals SDK object (CP_Utility.StartPlayRivals); the
+			// "more games" box talks to the campaign server through this one.
 			Create<PelteRia_Connector>("PelteRia_Connector");
-			Create<CP_Utility>("CP_Utility");
 			Create<UIManager>("UIManager");
 			Create<FadeManager>("FadeManager");
 			Create<SoundManager>("SoundManager");
