@@ -539,6 +539,10 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// Every object goes as at a scene change (OnDisable, OnDestroy), so static listeners are dropped.
+			foreach (GameObject go in s_Objects.ToArray())
+				if (!go.m_Destroyed && !go.m_IsAsset && go.m_Transform.m_Parent == null)
+					DestroyGameObject(go, true);
 			foreach (GameObject go in s_Objects.ToArray())
 			{
 				go.m_Destroyed = true;
