@@ -533,6 +533,7 @@ namespace UnityEngine
 				if (!go.m_Destroyed && go.m_Transform.m_Parent == null && !go.m_DontDestroyOnLoad)
 					DestroyGameObject(go, true);
 			s_LoadedLevelName = name;
+			Debug.Log("Scene loaded: " + name);
 			if (SceneBuilder != null)
 				SceneBuilder(name);
 		}
