@@ -130,9 +130,8 @@ public partial class PowerupsBox : MonoBehaviour
 	
 	public void UseHorizontalClear()
 	{
-		// The achievement update is queued only when IsAchievementUnlocked returns true for that
-		// type.
-		if(PlayerProfile.IsAchievementUnlocked(AchievementType.HorizontalClear))
+		// The achievement update is queued only while that achievement is still locked.
+		if(!PlayerProfile.IsAchievementUnlocked(AchievementType.HorizontalClear))
 		{
 			AchievementsManager.instance.AchievementUpdateList.Add(new AchievementInfo(AchievementType.HorizontalClear));	
 		}
@@ -145,7 +144,7 @@ public partial class PowerupsBox : MonoBehaviour
 	
 	public void UseVerticalClear()
 	{
-		if(PlayerProfile.IsAchievementUnlocked(AchievementType.VerticalClear))
+		if(!PlayerProfile.IsAchievementUnlocked(AchievementType.VerticalClear))
 		{
 			AchievementsManager.instance.AchievementUpdateList.Add(new AchievementInfo(AchievementType.VerticalClear));	
 		}
@@ -156,7 +155,7 @@ public partial class PowerupsBox : MonoBehaviour
 	
 	public void UseBomb()
 	{
-		if(PlayerProfile.IsAchievementUnlocked(AchievementType.Bomber))
+		if(!PlayerProfile.IsAchievementUnlocked(AchievementType.Bomber))
 		{
 			AchievementsManager.instance.AchievementUpdateList.Add(new AchievementInfo(AchievementType.Bomber));	
 		}
@@ -167,7 +166,7 @@ public partial class PowerupsBox : MonoBehaviour
 	
 	public void UseMasterBomb()
 	{
-		if(PlayerProfile.IsAchievementUnlocked(AchievementType.Masterybomber))
+		if(!PlayerProfile.IsAchievementUnlocked(AchievementType.Masterybomber))
 		{
 			AchievementsManager.instance.AchievementUpdateList.Add(new AchievementInfo(AchievementType.Masterybomber));	
 		}
@@ -178,7 +177,7 @@ public partial class PowerupsBox : MonoBehaviour
 	
 	public void UseMagicCandy()
 	{
-		if(PlayerProfile.IsAchievementUnlocked(AchievementType.Magician))
+		if(!PlayerProfile.IsAchievementUnlocked(AchievementType.Magician))
 		{
 			AchievementsManager.instance.AchievementUpdateList.Add(new AchievementInfo(AchievementType.Magician));	
 		}

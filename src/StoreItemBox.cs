@@ -195,6 +195,11 @@ public partial class StoreItemBox : MonoBehaviour
 	{
 		Destroy(gameObject);
 	}
+	
+	void OnMessageBoxOKClicked()
+	{
+		objMessageBox.Hide();
+	}
 }
 #endregion
 

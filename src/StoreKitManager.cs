@@ -48,6 +48,7 @@ public class StoreKitManager : MonoBehaviour
 			PopupMessage("Congratulations!", "Your account has been credited 10,000 coins.", MessageBoxType.OK);
 		}
 		
+		Messenger<bool>.Invoke("ItemBought", true);
 		BusyIndicatorBox.instance.Hide();
 		GlobalVariables.lastPurchaseType = PurchaseType.None;
     }
