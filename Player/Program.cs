@@ -173,12 +173,13 @@ namespace Player
 			return string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00})", world.x / 1080f, -world.y / 1920f);
 		}
 
-		/// <summary>On the screen, and not hidden by a switched-off renderer.</summary>
+		/// <summary>On the screen, not shrunk away, and not hidden by a switched-off renderer.</summary>
 		static bool Visible(GameObject o)
 		{
 			Vector3 p = o.transform.position;
+			Vector3 scale = o.transform.lossyScale;
 			Renderer r = o.GetComponent<Renderer>();
-			return (r == null || r.enabled) && p.x >= -50 && p.x <= 1130 && p.y <= 50 && p.y >= -1970;
+			return (r == null || r.enabled) && Mathf.Abs(scale.x) > 0.05f && Mathf.Abs(scale.y) > 0.05f && p.x >= -50 && p.x <= 1130 && p.y <= 50 && p.y >= -1970;
 		}
 
 		/// <summary>The visible texts, the tappable objects and the IMGUI controls of the last frame.</summary>

@@ -122,7 +122,7 @@ namespace UnityEngine
 						continue;
 					Bounds b = box.bounds;
 					Vector3 min = b.min, max = b.max;
-					if (o.x < min.x || o.x > max.x || o.y < min.y || o.y > max.y)
+					if (o.x <= min.x || o.x >= max.x || o.y <= min.y || o.y >= max.y)
 						continue;
 					float d = min.z - o.z;
 					if (d > distance)
