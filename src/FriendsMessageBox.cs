@@ -68,6 +68,7 @@ public class FriendsMessageBox : MonoBehaviour
 	{
 		Hide();
 		PlayerInfoBox.instance.bShowingMessages = false;
+		PlayerInfoBox.instance.bShowingAuto = false;
 	}
 
 	private void onAskFriends()

@@ -289,6 +289,7 @@ public class MainMenu : Menu
 	{
 		if(NorlaNo.PlayRivals.IsSessionValid())
 		{
+			GlobalVariables.lastFBShareType = FacebookShareType.InviteFriends;
 			NorlaNo.PlayRivals.SendAppRequestToFriends(Localisation.instance.GetText("ID_MessageInviteShort"));	
 		}		
 		else
@@ -309,7 +310,8 @@ public class MainMenu : Menu
 			string pictureString = Config_Links.pictureLink;
 			string messageString = Localisation.instance.GetText("ID_MessageInvite");
 			
-			NorlaNo.PlayRivals.FacebookPostDialog(to, title, messageString, message, linkString, pictureString, "User type the message");
+			GlobalVariables.lastFBShareType = FacebookShareType.ShareOnWall;
+			NorlaNo.PlayRivals.FacebookPostDialog(to, title, caption, message, linkString, pictureString, messageString);
 		}	
 		else
 		{

@@ -342,6 +342,7 @@ public class PlayerInfoBox : PR_Object
 			{
 				PlayerProfile.FBInviteFriends = true;
 				PlayerProfile.Coins += 1000;
+				UpdateCoins();
 				print ("Showing Invitation award");
 				
 				PopupMessage(
@@ -356,6 +357,7 @@ public class PlayerInfoBox : PR_Object
 			{
 				PlayerProfile.FBWallPost = true;
 				PlayerProfile.Coins += 500;
+				UpdateCoins();
 				print ("Showing Share award");
 				PopupMessage(
 					Localisation.instance.GetText(MiscTextID.ID_Congratulations.ToString()),		//Title
@@ -379,6 +381,7 @@ public class PlayerInfoBox : PR_Object
 		{
 			PlayerProfile.FBLiked = true;
 			PlayerProfile.Coins += 500;
+			UpdateCoins();
 		
 			PopupMessage(
 				Localisation.instance.GetText(MiscTextID.ID_Congratulations.ToString()),		//Title

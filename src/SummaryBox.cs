@@ -172,16 +172,16 @@ public class SummaryBox : MonoBehaviour
 	
 	void ShareStatusOnFacebook()
 	{
-		// The check compares CurLevel before it is raised further down, so only a first clear of a
-		// new level shares, and not for the first two levels.
-		if (LevelBehaviors.bLevelWon && (int)PlayerProfile.CurLevel < GlobalVariables.curLevel && GlobalVariables.curLevel >= 2 && NorlaNo.PlayRivals.IsSessionValid())
+		// Runs before curLevel and CurLevel are raised further down, so only a first clear of a new
+		// level shares, and not for the first two levels.
+		if (LevelBehaviors.bLevelWon && (int)PlayerProfile.CurLevel <= GlobalVariables.curLevel && GlobalVariables.curLevel >= 2 && NorlaNo.PlayRivals.IsSessionValid())
 		{
 			print ("Sharing Story on facebook");
 			Hashtable props = new Hashtable();
 			props.Add("prefix","candy-pop");
 			props.Add("fb_app_id",NorlaNo.PR_Config.FBAppID);
 			props.Add("type","candy-pop:level");
-			props.Add("title","Level " + (PlayerProfile.CurLevel));
+			props.Add("title","Level " + (PlayerProfile.CurLevel + 1));
 			props.Add("image",Config_Links.pictureLink_Level);
 			
 			string graphAPIURL = "https://graph.facebook.com/me/candy-pop:completed";

@@ -104,9 +104,11 @@ public partial class StandInServer
 		}
 	}
 
-	/// <summary>A feed, photo or story post: every field sent is kept, tokens aside.</summary>
+	/// <summary>A feed, photo or story post: every field sent is kept, tokens aside. A GET lists the posts of that kind on target.</summary>
 	Reply Post(FBUser me, FBUser target, string kind, Req req)
 	{
+		if (req.Method == "GET")
+			return Json(new Dictionary<string, object> { { "data", posts.Where(p => (string)p["kind"] == kind && ((string)p["id"]).StartsWith(target.Id + "_")).ToList() } });
 		Dictionary<string, object> post = new Dictionary<string, object> { { "id", target.Id + "_" + (++graphIds) }, { "kind", kind }, { "from", Ref(me) }, { "created_time", Now() } };
 		foreach (KeyValuePair<string, string> arg in req.Args)
 		{
