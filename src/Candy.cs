@@ -317,7 +317,7 @@ public class Candy : MonoBehaviour
         InGameGUIManager.instance.UpdateScore(ScoreBox.instance.GetScore());
 
         LevelBehaviors.bShowingExplosion = true;
-        StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
+        CandyManager.instance.StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
     }
 
     void ClearHorizontalObjects()
@@ -335,7 +335,7 @@ public class Candy : MonoBehaviour
         InGameGUIManager.instance.UpdateScore(ScoreBox.instance.GetScore());
 
         LevelBehaviors.bShowingExplosion = true;
-        StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
+        CandyManager.instance.StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
     }
 
     /// <summary>
@@ -405,7 +405,7 @@ public class Candy : MonoBehaviour
        
         ScoreBox.instance.numBlocks = CandyManager.instance.NeighbourhoodCount;
         InGameGUIManager.instance.UpdateScore(ScoreBox.instance.GetScore());
-        StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
+        CandyManager.instance.StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
     }
 
     /// <summary>
@@ -439,7 +439,7 @@ public class Candy : MonoBehaviour
         InGameGUIManager.instance.UpdateScore(ScoreBox.instance.GetScore());
 
         LevelBehaviors.bShowingExplosion = true;
-        StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
+        CandyManager.instance.StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
     }
 
     /// <summary>
@@ -531,7 +531,7 @@ public class Candy : MonoBehaviour
                     
                     // The coroutine is started before the score update. Its first yield delays the
                     // list clear, so GetScore still sees the current group.
-                    StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
+                    CandyManager.instance.StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
                     
                     InGameGUIManager.instance.UpdateScore(ScoreBox.instance.GetScore());
 
@@ -567,7 +567,7 @@ public class Candy : MonoBehaviour
                         InGameGUIManager.instance.UpdateScore(ScoreBox.instance.GetScore());
 
                         LevelBehaviors.bShowingExplosion = true;                        
-                        StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
+                        CandyManager.instance.StartCoroutine(CandyManager.instance.DestroyNeighbourhoodCandies());
                     }
 
                     return;
