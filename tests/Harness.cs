@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>A fresh engine, scenes built by the start's own builder, prefs in memory, the stand-in server on this machine.</summary>
+	/// <summary>A fresh engine, signed out, scenes built by the start's own builder, prefs in memory, the stand-in server on this machine.</summary>
 	public static class Harness
 	{
 		static StandInServer server;
@@ -17,6 +17,7 @@ namespace Tests
 			EngineHost.Reset();
 			Messenger<bool>.Cleanup();
 			PlayerPrefs.FilePath = null;
+			NorlaNo.PlayRivals.LogoutFacebook();
 			Scenes.Register();
 			if (server == null)
 				server = StandInServer.Start();

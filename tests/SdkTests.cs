@@ -155,8 +155,8 @@ namespace Tests
 		[Fact]
 		public void PushScreenRegistersTheDeviceForTheGamerSoAPushReachesItUntilUnregistered()
 		{
-			PR_Facebook.prGamer = new PR_Gamer("Test Player", "test.player@example.com", "100001");
 			Harness.Scene("PR_Menu_PushNotification");
+			PR_Facebook.prGamer = new PR_Gamer("Test Player", "test.player@example.com", "100001");
 			Click("Register Device");
 			Assert.True(Logged("PushNative: register device with sender " + PR_Config.AndroidGCMID));
 			Assert.Contains("\"device_token\":\"this_is_a_device_token_for_android\"", PR_Config.Results);
