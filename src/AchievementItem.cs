@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// One row of the achievements list: its localised name and description (text IDs built from the type's name,
-/// as AchievementUtility does) and a lock while it is still to be earned.
+/// One row of the achievements list: its localised name and description (the config's text IDs, built from the
+/// type's name as AchievementUtility does) and a lock while it is still to be earned.
 /// </summary>
 public class AchievementItem : MonoBehaviour 
 {
@@ -12,8 +12,8 @@ public class AchievementItem : MonoBehaviour
 	
 	public void Initialise(AchievementType type, string name, string desc)
 	{
-		txtName.text = Localisation.instance.GetText("ID_" + type.ToString() + "_Name");
-		txtDescription.text = Localisation.instance.GetText("ID_" + type.ToString() + "_Desc");
+		txtName.text = Localisation.instance.GetText(name);
+		txtDescription.text = Localisation.instance.GetText(desc);
 		
 		txtName.Commit();
 		txtDescription.Commit();

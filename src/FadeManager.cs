@@ -8,9 +8,6 @@ public class FadeManager : MonoBehaviour
 {
 	#region Public Singleton
 	protected static FadeManager s_Instance = null;
-	/// <summary>
-	/// Found in the scene, or created when the scene has none.
-	/// </summary>
 	public static FadeManager instance
 	{
 		get
@@ -19,7 +16,7 @@ public class FadeManager : MonoBehaviour
 			{
 				s_Instance = FindObjectOfType(typeof(FadeManager)) as FadeManager;
 				if (s_Instance == null)
-					s_Instance = new GameObject("FadeManager").AddComponent<FadeManager>();
+					Debug.Log("Could not locate a FadeManager object. \n You have to have exactly one FadeManager in the scene.");
 			}
 			return s_Instance;
 		}

@@ -381,7 +381,6 @@ public class PlayerInfoBox : PR_Object
 		{
 			PlayerProfile.FBLiked = true;
 			PlayerProfile.Coins += 500;
-			UpdateCoins();
 		
 			PopupMessage(
 				Localisation.instance.GetText(MiscTextID.ID_Congratulations.ToString()),		//Title

@@ -46,7 +46,7 @@ public class SpecialEffectsManager : MonoBehaviour {
 		switch(type){
 			case CoinType.Coin: coin = GameResources.Particle_Coins.transform; break;
 			case CoinType.Star: coin = GameResources.Star_Full.transform; break;
-			// Any type other than Coin uses the star particle.
+			// Any type other than Coin uses the star.
 			default : coin = GameResources.Star_Full.transform;break;
 		}
 		

@@ -18,6 +18,8 @@ namespace Tests
 			Messenger<bool>.Cleanup();
 			PlayerPrefs.FilePath = null;
 			NorlaNo.PlayRivals.LogoutFacebook();
+			FacebookNative.TestUserID = "100001";
+			BillingNative.PayNextPurchase = false;
 			Scenes.Register();
 			if (server == null)
 				server = StandInServer.Start();

@@ -366,9 +366,9 @@ namespace Tests
 			Assert.Equal(3, PlayerProfile.Lifes);
 			Assert.Equal("3", PlayerInfoBox.instance.txtLife.text);
 
-			Menu(() => { PlayerProfile.Lifes = 4; PlayerProfile.LifeStartTime = DateTime.UtcNow.AddSeconds(-298).ToString(); });
+			Menu(() => { PlayerProfile.Lifes = 4; PlayerProfile.LifeStartTime = DateTime.UtcNow.AddSeconds(-290).ToString(); });
 			Assert.Equal(4, PlayerProfile.Lifes);
-			EngineHost.Run(1.5f);
+			EngineHost.Run(11f);
 			Assert.Equal(5, PlayerProfile.Lifes);
 			Assert.Equal("5", PlayerInfoBox.instance.txtLife.text);
 			Assert.Equal(Localisation.instance.GetText("ID_Full"), PlayerInfoBox.instance.txtTimeLeft.text);

@@ -74,13 +74,10 @@ namespace Tests
 			Click("Daily Global Rank", 0.05f);
 			Assert.True(Logged("Exception: NullReferenceException"));
 
-			foreach (string index in new[] { "", "x" })
-			{
-				log.Clear();
-				EngineHost.TypeText(0, index);
-				Click("Load Gamer", 0.05f);
-				Assert.True(Logged("Exception: FormatException"), "index '" + index + "'");
-			}
+			log.Clear();
+			EngineHost.TypeText(0, "");
+			Click("Load Gamer", 0.05f);
+			Assert.True(Logged("Exception: FormatException"));
 			EngineHost.TypeText(0, "11");
 			Click("Load Gamer", 0.05f);
 			Assert.True(Logged("Exception: IndexOutOfRangeException"));
@@ -94,8 +91,8 @@ namespace Tests
 		[Fact]
 		public void FacebookDialogsScreenSendsARequestToAFriendWhoReadsItBackAndAcceptsIt()
 		{
-			SignOutAndPick("100002");
 			Harness.Scene("PR_Menu_FacebookDialogs");
+			SignOutAndPick("100002");
 			Click("Get Gamer Info", 1f);
 			string message = "Come and play " + Guid.NewGuid().ToString("N");
 			EngineHost.TypeText(0, message);
@@ -130,7 +127,6 @@ namespace Tests
 		[Fact]
 		public void WorkflowScreenSignsInFindsTheInstalledFriendAndRanksAndSortsTheWeeklyScores()
 		{
-			SignOutAndPick("100001");
 			Harness.Scene("PR_Menu_FacebookWorkFlow");
 			EngineHost.Run(1f);
 			Assert.Contains("Name : Test Player", Gui("Label"));

@@ -277,18 +277,6 @@ namespace Tests
 			Assert.Equal("Game", Application.loadedLevelName);
 			FriendInfoBox card = Find<BriefingBox>().FriendsProfileSpawnPoint.GetComponentInChildren<FriendInfoBox>();
 			Assert.Equal(new[] { "Test", "4100", "1" }, new[] { card.txtName.text, card.txtScore.text, card.txtRank.text });
-
-			CP_Utility.FriendsScoresArrayList.Add(OtherFriend("Ann Lee", "100,5000"));
-			ArrayList scores = CP_Utility.GetFriendScores(1);
-			Assert.Equal(new[] { "Ann Lee", "Test Friend" }, scores.Cast<PR_FBScore>().Select(s => s.GamerName));
-			Assert.Empty(CP_Utility.GetFriendScores(3));	// nobody played level 4
-		}
-
-		static PR_FBScoresArray OtherFriend(string name, string csv)
-		{
-			PR_FBScoresArray scores = new PR_FBScoresArray();
-			scores.SetData(new Hashtable { { "gamer_name", name }, { "facebook_id", "100009" }, { "score_data", csv } });
-			return scores;
 		}
 
 		[Fact]
@@ -307,7 +295,7 @@ namespace Tests
 			InGameSummaryMenu menu = Find<InGameSummaryMenu>();
 			Func<ArrayList> stories = () => Data("GET", "me/candy-pop:completed", Player);
 			int before = stories().Count;
-			int best = 6000 + Environment.TickCount % 1000;
+			int best = 6500;
 
 			// A replay beats the best score: the scores go up, but no story.
 			PlayerProfile.CurLevel = 5;

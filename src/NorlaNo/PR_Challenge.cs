@@ -114,9 +114,9 @@ namespace NorlaNo
 			}
 			
 			if (callbackFunction != null)
-				Delete("challenge/delete_challenge", data, callbackFunction);
+				Delete("gamer/delete_gamer", data, callbackFunction);
 			else
-				Delete("challenge/delete_challenge", data, CallbackDeleteChallenge); 
+				Delete("gamer/delete_gamer", data, CallbackDeleteChallenge); 
 		}
 
 		/// <summary>
