@@ -278,7 +278,7 @@ namespace Tests
 		{
 			Level(2, lives: 3);
 			Play();
-			Paint("bagbab", "abgaba", "bagbab", "abgaba", "bagbab", "abgaba");
+			Paint("cagbab", "cbgaba", "bagbab", "abgaba", "bagbab", "abgaba");	// two touching chocolates are no move
 			Candy[] col3 = Enumerable.Range(0, 6).Select(r => At(r, 3)).ToArray();
 			Candy[] col5 = Enumerable.Range(0, 6).Select(r => At(r, 5)).ToArray();
 			Tap(At(0, 2));
