@@ -1,4 +1,4 @@
-// Stand-in for the "Advanced C# Messenger" plug-in (Messenger<T> over src's Callback<T>), with Invoke in place of Broadcast.
+// Stand-in for the Messenger plug-in (Messenger<T> over src's Callback<T>), with Invoke in place of Broadcast.
 using System;
 using System.Collections.Generic;
 

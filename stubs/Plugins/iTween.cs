@@ -47,24 +47,8 @@ public class iTween : MonoBehaviour
 		Launch(target, args, "move");
 	}
 
-	public static void MoveTo(GameObject target, Vector3 position, float time)
-	{
-		Hashtable args = new Hashtable();
-		args.Add("position", position);
-		args.Add("time", time);
-		Launch(target, args, "move");
-	}
-
 	public static void ScaleTo(GameObject target, Hashtable args)
 	{
-		Launch(target, args, "scale");
-	}
-
-	public static void ScaleTo(GameObject target, Vector3 scale, float time)
-	{
-		Hashtable args = new Hashtable();
-		args.Add("scale", scale);
-		args.Add("time", time);
 		Launch(target, args, "scale");
 	}
 

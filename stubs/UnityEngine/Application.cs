@@ -27,16 +27,6 @@ namespace UnityEngine
 			get { return RuntimePlatform.Android; }
 		}
 
-		public static bool isEditor
-		{
-			get { return false; }
-		}
-
-		public static bool isPlaying
-		{
-			get { return true; }
-		}
-
 		public static int loadedLevel
 		{
 			get { return EngineHost.SceneList == null ? 0 : Math.Max(0, Array.IndexOf(EngineHost.SceneList, EngineHost.s_LoadedLevelName)); }

@@ -26,29 +26,14 @@ namespace UnityEngine
 			Write(Text(message));
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Write(Text(message));
-		}
-
 		public static void LogWarning(object message)
 		{
 			Write("Warning: " + Text(message));
 		}
 
-		public static void LogWarning(object message, Object context)
-		{
-			LogWarning(message);
-		}
-
 		public static void LogError(object message)
 		{
 			Write("Error: " + Text(message));
-		}
-
-		public static void LogError(object message, Object context)
-		{
-			LogError(message);
 		}
 
 		public static void LogException(Exception exception)
@@ -69,28 +54,13 @@ namespace UnityEngine
 			Write(sb.ToString().Replace('\n', ' ').Replace('\r', ' '));
 		}
 
-		public static void LogException(Exception exception, Object context)
-		{
-			LogException(exception);
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end)
-		{
-		}
-
 		public static void DrawLine(Vector3 start, Vector3 end, Color color)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
 		{
 		}
 	}
 
 	public static class Gizmos
 	{
-		public static Color color { get; set; }
-
 		public static void DrawSphere(Vector3 center, float radius)
 		{
 		}
@@ -109,16 +79,6 @@ namespace UnityEngine
 				s_Seed = value;
 				s_Random = new System.Random(value);
 			}
-		}
-
-		public static float value
-		{
-			get { return (float)s_Random.NextDouble(); }
-		}
-
-		public static float Range(float min, float max)
-		{
-			return min + (max - min) * (float)s_Random.NextDouble();
 		}
 
 		public static int Range(int min, int max)

@@ -189,7 +189,7 @@ namespace UnityEngine
 				}
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb != null)
-					StopCoroutines(mb, null, null);
+					StopCoroutines(mb, null);
 			}
 		}
 		#endregion
@@ -265,7 +265,7 @@ namespace UnityEngine
 			if (mb != null)
 			{
 				s_Behaviours.Remove(mb);
-				StopCoroutines(mb, null, null);
+				StopCoroutines(mb, null);
 				CancelInvokes(mb, null);
 			}
 		}
@@ -304,14 +304,6 @@ namespace UnityEngine
 				if (e.owner == (object)mb && (name == null || e.name == name))
 					e.done = true;
 			s_Invokes.RemoveAll(e => e.done);
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string name)
-		{
-			foreach (InvokeEntry e in s_Invokes)
-				if (!e.done && e.owner == (object)mb && (name == null || e.name == name))
-					return true;
-			return false;
 		}
 
 		static void RunInvokes()
@@ -353,7 +345,6 @@ namespace UnityEngine
 			}
 			Coroutine co = new Coroutine();
 			co.m_Owner = mb;
-			co.m_Root = routine;
 			co.m_MethodName = methodName;
 			co.m_Stack.Push(routine);
 			s_Coroutines.Add(co);
@@ -362,17 +353,15 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, string methodName, IEnumerator routine)
+		internal static void StopCoroutines(MonoBehaviour mb, string methodName)
 		{
 			foreach (Coroutine co in s_Coroutines)
 			{
 				if (co.m_Owner != (object)mb)
 					continue;
-				if (methodName == null && routine == null)
+				if (methodName == null)
 					co.m_Done = true;
 				else if (methodName != null && co.m_MethodName == methodName)
-					co.m_Done = true;
-				else if (routine != null && co.m_Root == routine)
 					co.m_Done = true;
 			}
 		}

@@ -107,38 +107,6 @@ namespace UnityEngine
 		}
 		#endregion
 
-		public static void Label(Rect position, string text)
-		{
-			Record("Label", text);
-		}
-
-		public static void Box(Rect position, string text)
-		{
-			Record("Box", text);
-		}
-
-		public static bool Button(Rect position, string text)
-		{
-			return DoButton(text);
-		}
-
-		public static string TextField(Rect position, string text)
-		{
-			return DoText("TextField", text);
-		}
-
-		public static string TextArea(Rect position, string text)
-		{
-			return DoText("TextArea", text);
-		}
-
-		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
-		{
-			Record("Window", text);
-			func(id);
-			return clientRect;
-		}
-
 		public static void DragWindow()
 		{
 		}

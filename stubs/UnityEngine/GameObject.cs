@@ -14,19 +14,9 @@ namespace UnityEngine
 		string m_Tag = "Untagged";
 
 		#region Construction
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, EngineHost.s_CreatingAsset)
 		{
 			EngineHost.RefreshActivation(this);
-		}
-
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-				AddComponent(t);
 		}
 
 		internal GameObject(string name, bool asset)
@@ -76,13 +66,6 @@ namespace UnityEngine
 			}
 		}
 
-		[Obsolete("GameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
-		public bool active
-		{
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
-		}
-
 		public void SetActive(bool value)
 		{
 			if (m_ActiveSelf == value)
@@ -99,16 +82,6 @@ namespace UnityEngine
 		public Renderer renderer
 		{
 			get { return GetComponent<Renderer>(); }
-		}
-
-		public Collider collider
-		{
-			get { return GetComponent<Collider>(); }
-		}
-
-		public Animation animation
-		{
-			get { return GetComponent<Animation>(); }
 		}
 
 		public Camera camera
@@ -129,15 +102,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component
 		{
 			return (T)GetComponent(typeof(T));
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in m_Components)
-				if (!c.m_Destroyed && type.IsInstanceOfType(c))
-					list.Add(c);
-			return list.ToArray();
 		}
 
 		public T[] GetComponents<T>() where T : Component
@@ -173,48 +137,15 @@ namespace UnityEngine
 			return (T)GetComponentInChildren(typeof(T));
 		}
 
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			List<Component> list = new List<Component>();
-			CollectInChildren(type, includeInactive, list);
-			return list.ToArray();
-		}
-
-		public T[] GetComponentsInChildren<T>() where T : Component
-		{
-			return GetComponentsInChildren<T>(false);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
-		{
-			List<Component> list = new List<Component>();
-			CollectInChildren(typeof(T), includeInactive, list);
-			T[] result = new T[list.Count];
-			for (int i = 0; i < list.Count; i++)
-				result[i] = (T)list[i];
-			return result;
-		}
-
-		void CollectInChildren(Type type, bool includeInactive, List<Component> list)
-		{
-			if (!includeInactive && !m_ActiveSelf)
-				return;
-			foreach (Component c in m_Components)
-				if (!c.m_Destroyed && type.IsInstanceOfType(c))
-					list.Add(c);
-			foreach (Transform child in m_Transform.m_Children.ToArray())
-				child.m_GameObject.CollectInChildren(type, includeInactive, list);
-		}
-
 		public Component AddComponent(Type type)
 		{
 			if (type == typeof(Transform))
 				return m_Transform;
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type r in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (r != null && !r.IsAbstract && GetComponent(r) == null)
-						AddComponent(r);
+				Type r = req.m_Type0;
+				if (r != null && !r.IsAbstract && GetComponent(r) == null)
+					AddComponent(r);
 			}
 			Component c = (Component)Activator.CreateInstance(type, true);
 			AttachComponent(c);
@@ -242,11 +173,6 @@ namespace UnityEngine
 			Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver);
 		}
 
-		public void SendMessage(string methodName, object value)
-		{
-			Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-		}
-
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			Messages.Send(this, methodName, null, false, options);
@@ -257,44 +183,9 @@ namespace UnityEngine
 			Messages.Send(this, methodName, value, true, options);
 		}
 
-		public void SendMessageUpwards(string methodName)
-		{
-			Messages.SendUpwards(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, object value)
-		{
-			Messages.SendUpwards(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-		}
-
 		public void SendMessageUpwards(string methodName, SendMessageOptions options)
 		{
 			Messages.SendUpwards(this, methodName, null, false, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			Messages.SendUpwards(this, methodName, value, true, options);
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			Messages.Broadcast(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			Messages.Broadcast(this, methodName, parameter, true, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			Messages.Broadcast(this, methodName, null, false, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			Messages.Broadcast(this, methodName, parameter, true, options);
 		}
 		#endregion
 
@@ -324,28 +215,6 @@ namespace UnityEngine
 					return t.m_GameObject;
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in EngineHost.s_Objects)
-				if (!go.m_Destroyed && go.m_Tag == tag && go.activeInHierarchy)
-					return go;
-			return null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in EngineHost.s_Objects)
-				if (!go.m_Destroyed && go.m_Tag == tag && go.activeInHierarchy)
-					list.Add(go);
-			return list.ToArray();
 		}
 		#endregion
 	}

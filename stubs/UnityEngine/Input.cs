@@ -15,18 +15,10 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		internal int m_FingerId;
 		internal Vector2 m_Position;
-		internal Vector2 m_PositionDelta;
-		internal float m_TimeDelta;
-		internal int m_TapCount;
 		internal TouchPhase m_Phase;
 
-		public int fingerId { get { return m_FingerId; } }
 		public Vector2 position { get { return m_Position; } }
-		public Vector2 deltaPosition { get { return m_PositionDelta; } }
-		public float deltaTime { get { return m_TimeDelta; } }
-		public int tapCount { get { return m_TapCount; } }
 		public TouchPhase phase { get { return m_Phase; } }
 	}
 
@@ -47,7 +39,6 @@ namespace UnityEngine
 		static readonly List<HostEvent> s_Queue = new List<HostEvent>();
 		static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_KeysHeld = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> s_KeysUp = new HashSet<KeyCode>();
 		static Vector3 s_MousePosition;
 		static Vector2 s_Delta;
 		static bool s_Held;
@@ -66,7 +57,6 @@ namespace UnityEngine
 			s_Queue.Clear();
 			s_KeysDown.Clear();
 			s_KeysHeld.Clear();
-			s_KeysUp.Clear();
 			s_MousePosition = Vector3.zero;
 			s_Delta = Vector2.zero;
 			s_Held = s_DownThisFrame = s_UpThisFrame = false;
@@ -76,14 +66,10 @@ namespace UnityEngine
 		// Called at the start of each frame.
 		internal static void Apply()
 		{
-			s_KeysUp.Clear();
-			foreach (KeyCode k in s_KeysHeld)
-				s_KeysUp.Add(k);
 			s_KeysHeld.Clear();
 			s_KeysDown.Clear();
 			Vector2 previous = s_MousePosition;
 			s_DownThisFrame = s_UpThisFrame = false;
-			bool wasHeld = s_Held;
 			foreach (HostEvent e in s_Queue)
 			{
 				switch (e.kind)
@@ -91,7 +77,6 @@ namespace UnityEngine
 					case EventKind.Key:
 						s_KeysDown.Add(e.key);
 						s_KeysHeld.Add(e.key);
-						s_KeysUp.Remove(e.key);
 						break;
 					case EventKind.Down:
 						s_MousePosition = e.pos;
@@ -120,11 +105,7 @@ namespace UnityEngine
 			if (s_Held || s_UpThisFrame)
 			{
 				Touch t = new Touch();
-				t.m_FingerId = 0;
 				t.m_Position = s_MousePosition;
-				t.m_PositionDelta = s_DownThisFrame ? Vector2.zero : s_Delta;
-				t.m_TimeDelta = Time.unscaledDeltaTime;
-				t.m_TapCount = 1;
 				if (s_DownThisFrame)
 					t.m_Phase = TouchPhase.Began;
 				else if (s_UpThisFrame)
@@ -149,11 +130,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key)
 		{
 			return s_KeysDown.Contains(key);
-		}
-
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return s_KeysUp.Contains(key);
 		}
 		#endregion
 

@@ -8,7 +8,6 @@ namespace UnityEngine
 	internal static class Messages
 	{
 		static readonly Dictionary<Type, Dictionary<string, List<MethodInfo>>> s_Cache = new Dictionary<Type, Dictionary<string, List<MethodInfo>>>();
-		static readonly MethodInfo[] s_None = new MethodInfo[0];
 
 		static Dictionary<string, List<MethodInfo>> Table(Type type)
 		{
@@ -155,21 +154,6 @@ namespace UnityEngine
 				received |= SendOne(t.m_GameObject, name, value, hasValue);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
-		}
-
-		internal static void Broadcast(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-		{
-			bool received = BroadcastOne(go, name, value, hasValue);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + name + " has no receiver!");
-		}
-
-		static bool BroadcastOne(GameObject go, string name, object value, bool hasValue)
-		{
-			bool received = SendOne(go, name, value, hasValue);
-			foreach (Transform child in go.m_Transform.m_Children.ToArray())
-				received |= BroadcastOne(child.m_GameObject, name, value, hasValue);
-			return received;
 		}
 	}
 

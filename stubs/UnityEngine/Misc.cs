@@ -16,35 +16,12 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		internal Type m_Type0, m_Type1, m_Type2;
+		internal Type m_Type0;
 
 		public RequireComponent(Type requiredComponent)
 		{
 			m_Type0 = requiredComponent;
 		}
-
-		public RequireComponent(Type requiredComponent, Type requiredComponent2)
-		{
-			m_Type0 = requiredComponent;
-			m_Type1 = requiredComponent2;
-		}
-
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-		{
-			m_Type0 = requiredComponent;
-			m_Type1 = requiredComponent2;
-			m_Type2 = requiredComponent3;
-		}
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute
-	{
 	}
 	#endregion
 
@@ -205,16 +182,10 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		internal string m_Text = "";
-		internal byte[] m_Bytes = new byte[0];
 
 		public string text
 		{
 			get { return m_Text; }
-		}
-
-		public byte[] bytes
-		{
-			get { return m_Bytes; }
 		}
 
 		public override string ToString()
@@ -285,13 +256,9 @@ namespace UnityEngine
 
 		public string name { get; set; }
 		public WrapMode wrapMode { get; set; }
-		public float speed { get; set; } = 1f;
-		public float time { get; set; }
-		public float length { get; set; } = 1f;
 	}
 
-	// Keeps the clip names it was given (prefab "clips") and the clip playing; a clip plays for length / speed seconds
-	// unless its wrap mode loops.
+	// Keeps the clip names it was given (prefab "clips") and the clip playing.
 	public sealed class Animation : Behaviour
 	{
 		internal string[] clips = new string[0];
@@ -299,10 +266,6 @@ namespace UnityEngine
 		Dictionary<string, AnimationState> m_States;
 		[NonSerialized]
 		AnimationState m_Current;
-		[NonSerialized]
-		float m_StartTime;
-
-		public WrapMode wrapMode { get; set; }
 
 		AnimationState State(string name)
 		{
@@ -324,11 +287,6 @@ namespace UnityEngine
 			get { return State(name); }
 		}
 
-		public bool Play()
-		{
-			return clips.Length > 0 && Play(clips[0]);
-		}
-
 		public bool Play(string animation)
 		{
 			AnimationState s = State(animation);
@@ -338,14 +296,7 @@ namespace UnityEngine
 				return false;
 			}
 			m_Current = s;
-			s.time = 0f;
-			m_StartTime = Time.time;
 			return true;
-		}
-
-		public void CrossFade(string animation)
-		{
-			Play(animation);
 		}
 
 		public void CrossFade(string animation, float fadeLength)
@@ -363,63 +314,21 @@ namespace UnityEngine
 			if (m_Current != null && m_Current.name == name)
 				m_Current = null;
 		}
-
-		public bool IsPlaying(string name)
-		{
-			return isPlaying && m_Current.name == name;
-		}
-
-		public bool isPlaying
-		{
-			get
-			{
-				if (m_Current == null)
-					return false;
-				WrapMode mode = m_Current.wrapMode == WrapMode.Default ? wrapMode : m_Current.wrapMode;
-				if (mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever)
-					return true;
-				float speed = m_Current.speed <= 0f ? 1f : m_Current.speed;
-				return Time.time - m_StartTime < m_Current.length / speed;
-			}
-		}
 	}
 	#endregion
 
 	#region Particles
 	public sealed class ParticleEmitter : Component
 	{
-		public bool emit { get; set; } = true;
-
 		public void Emit()
-		{
-		}
-
-		public void Emit(int count)
 		{
 		}
 	}
 
 	public sealed class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-
 		public void Emit(int count)
 		{
-		}
-
-		public void Play()
-		{
-			isPlaying = true;
-		}
-
-		public void Stop()
-		{
-			isPlaying = false;
-		}
-
-		public bool IsAlive()
-		{
-			return false;
 		}
 
 		public bool IsAlive(bool withChildren)
@@ -434,13 +343,7 @@ namespace UnityEngine
 	{
 		internal readonly string m_ClassName;
 
-		public AndroidJavaObject(string className, params object[] args)
-		{
-			m_ClassName = className;
-			Log("<init>", args);
-		}
-
-		internal AndroidJavaObject(string className, bool quiet)
+		internal AndroidJavaObject(string className)
 		{
 			m_ClassName = className;
 		}
@@ -453,48 +356,15 @@ namespace UnityEngine
 			Debug.Log("AndroidJava: " + m_ClassName + "." + method + "(" + string.Join(", ", parts) + ")");
 		}
 
-		public void Call(string methodName, params object[] args)
-		{
-			Log(methodName, args);
-		}
-
-		public T Call<T>(string methodName, params object[] args)
-		{
-			Log(methodName, args);
-			return default(T);
-		}
-
 		public void CallStatic(string methodName, params object[] args)
 		{
 			Log(methodName, args);
-		}
-
-		public T CallStatic<T>(string methodName, params object[] args)
-		{
-			Log(methodName, args);
-			return default(T);
-		}
-
-		public T Get<T>(string fieldName)
-		{
-			Log(fieldName, null);
-			return default(T);
-		}
-
-		public void Set<T>(string fieldName, T val)
-		{
-			Log(fieldName, new object[] { val });
 		}
 
 		public T GetStatic<T>(string fieldName)
 		{
 			Log(fieldName, null);
 			return default(T);
-		}
-
-		public void SetStatic<T>(string fieldName, T val)
-		{
-			Log(fieldName, new object[] { val });
 		}
 
 		public void Dispose()
@@ -509,7 +379,7 @@ namespace UnityEngine
 
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) : base(className, true)
+		public AndroidJavaClass(string className) : base(className)
 		{
 		}
 	}

@@ -20,26 +20,6 @@ namespace UnityEngine
 		{
 			EngineHost.AddInvoke(this, methodName, time, repeatRate);
 		}
-
-		public void CancelInvoke()
-		{
-			EngineHost.CancelInvokes(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			EngineHost.CancelInvokes(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return EngineHost.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return EngineHost.IsInvoking(this, methodName);
-		}
 		#endregion
 
 		#region Coroutines
@@ -51,11 +31,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName)
 		{
 			return StartCoroutine(methodName, null, false);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			return StartCoroutine(methodName, value, true);
 		}
 
 		Coroutine StartCoroutine(string methodName, object value, bool hasValue)
@@ -81,17 +56,12 @@ namespace UnityEngine
 
 		public void StopCoroutine(string methodName)
 		{
-			EngineHost.StopCoroutines(this, methodName, null);
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			EngineHost.StopCoroutines(this, null, routine);
+			EngineHost.StopCoroutines(this, methodName);
 		}
 
 		public void StopAllCoroutines()
 		{
-			EngineHost.StopCoroutines(this, null, null);
+			EngineHost.StopCoroutines(this, null);
 		}
 		#endregion
 
@@ -108,7 +78,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour m_Owner;
-		internal IEnumerator m_Root;
 		internal string m_MethodName;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Wait;

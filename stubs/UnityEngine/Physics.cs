@@ -17,7 +17,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
 
 		public override string ToString()
 		{
@@ -28,13 +27,8 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		internal Collider m_Collider;
-		internal Vector3 m_Point;
-		internal float m_Distance;
 
 		public Collider collider { get { return m_Collider; } }
-		public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
-		public Vector3 point { get { return m_Point; } }
-		public float distance { get { return m_Distance; } }
 	}
 
 	public class Collider : Component
@@ -100,11 +94,6 @@ namespace UnityEngine
 			return hits.Length > 0;
 		}
 
-		public static RaycastHit[] RaycastAll(Ray ray)
-		{
-			return RaycastAll(ray, float.PositiveInfinity);
-		}
-
 		// Nearest first: the smallest world z of the collider centre; ties: the collider created last.
 		public static RaycastHit[] RaycastAll(Ray ray, float distance)
 		{
@@ -129,8 +118,6 @@ namespace UnityEngine
 						continue;
 					RaycastHit h = new RaycastHit();
 					h.m_Collider = box;
-					h.m_Point = new Vector3(o.x, o.y, min.z);
-					h.m_Distance = d;
 					hits.Add(h);
 					keys.Add(b.center.z);
 				}

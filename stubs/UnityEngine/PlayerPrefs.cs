@@ -34,9 +34,6 @@ namespace UnityEngine
 				if (doc.RootElement.TryGetProperty("int", out part))
 					foreach (JsonProperty p in part.EnumerateObject())
 						s_Values[p.Name] = p.Value.GetInt32();
-				if (doc.RootElement.TryGetProperty("float", out part))
-					foreach (JsonProperty p in part.EnumerateObject())
-						s_Values[p.Name] = (float)p.Value.GetDouble();
 				if (doc.RootElement.TryGetProperty("string", out part))
 					foreach (JsonProperty p in part.EnumerateObject())
 						s_Values[p.Name] = p.Value.GetString();
@@ -48,25 +45,21 @@ namespace UnityEngine
 			if (s_FilePath == null)
 				return;
 			Dictionary<string, int> ints = new Dictionary<string, int>();
-			Dictionary<string, float> floats = new Dictionary<string, float>();
 			Dictionary<string, string> strings = new Dictionary<string, string>();
 			foreach (KeyValuePair<string, object> kv in s_Values)
 			{
 				if (kv.Value is int)
 					ints[kv.Key] = (int)kv.Value;
-				else if (kv.Value is float)
-					floats[kv.Key] = (float)kv.Value;
 				else
 					strings[kv.Key] = (string)kv.Value;
 			}
 			Dictionary<string, object> all = new Dictionary<string, object>();
 			all["int"] = ints;
-			all["float"] = floats;
 			all["string"] = strings;
 			string dir = Path.GetDirectoryName(Path.GetFullPath(s_FilePath));
 			if (!Directory.Exists(dir))
 				Directory.CreateDirectory(dir);
-			File.WriteAllText(s_FilePath, JsonSerializer.Serialize(all, new JsonSerializerOptions { WriteIndented = true, NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals }));
+			File.WriteAllText(s_FilePath, JsonSerializer.Serialize(all, new JsonSerializerOptions { WriteIndented = true }));
 		}
 
 		internal static void ClearMemory()
@@ -85,11 +78,6 @@ namespace UnityEngine
 			Set(key, value);
 		}
 
-		public static void SetFloat(string key, float value)
-		{
-			Set(key, value);
-		}
-
 		public static void SetString(string key, string value)
 		{
 			Set(key, value ?? "");
@@ -104,22 +92,6 @@ namespace UnityEngine
 		{
 			object v;
 			return s_Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object v;
-			return s_Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-		}
-
-		public static string GetString(string key)
-		{
-			return GetString(key, "");
 		}
 
 		public static string GetString(string key, string defaultValue)

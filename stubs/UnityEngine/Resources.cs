@@ -24,11 +24,6 @@ namespace UnityEngine
 			return Load(path, typeof(Object));
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path, typeof(T)) as T;
-		}
-
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (string.IsNullOrEmpty(path))
@@ -72,7 +67,6 @@ namespace UnityEngine
 			if (Array.IndexOf(s_TextExt, ext) >= 0)
 			{
 				TextAsset t = new TextAsset();
-				t.m_Bytes = File.ReadAllBytes(file);
 				t.m_Text = File.ReadAllText(file, Encoding.UTF8);
 				asset = t;
 			}

@@ -6,16 +6,12 @@ namespace UnityEngine
 		internal const float Step = 1f / 30f;
 		internal static float s_Time;
 		internal static float s_DeltaTime;
-		internal static float s_Realtime;
 		internal static float s_TimeScale = 1f;
 		internal static int s_FrameCount;
 
 		public static float time { get { return s_Time; } }
 		public static float deltaTime { get { return s_DeltaTime; } }
-		public static float unscaledDeltaTime { get { return s_FrameCount == 0 ? 0f : Step; } }
-		public static float realtimeSinceStartup { get { return s_Realtime; } }
 		public static int frameCount { get { return s_FrameCount; } }
-		public static float fixedDeltaTime { get { return Step; } set { } }
 
 		public static float timeScale
 		{
@@ -28,12 +24,11 @@ namespace UnityEngine
 			s_FrameCount++;
 			s_DeltaTime = Step * s_TimeScale;
 			s_Time += s_DeltaTime;
-			s_Realtime += Step;
 		}
 
 		internal static void Reset()
 		{
-			s_Time = s_DeltaTime = s_Realtime = 0f;
+			s_Time = s_DeltaTime = 0f;
 			s_TimeScale = 1f;
 			s_FrameCount = 0;
 		}

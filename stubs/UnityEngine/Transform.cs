@@ -5,12 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World = 0,
-		Self = 1
-	}
-
 	public sealed class Transform : Component, IEnumerable
 	{
 		internal Transform m_Parent;
@@ -63,28 +57,10 @@ namespace UnityEngine
 			}
 		}
 
-		public Quaternion localRotation
-		{
-			get { return m_LocalRotation; }
-			set { m_LocalRotation = value; }
-		}
-
 		public Quaternion rotation
 		{
 			get { return m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation; }
 			set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
-		}
-
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return m_LocalRotation.eulerAngles; }
-			set { m_LocalRotation = Quaternion.Euler(value); }
 		}
 
 		static Vector3 Divide(Vector3 v, Vector3 s)
@@ -93,11 +69,6 @@ namespace UnityEngine
 		}
 
 		public void Translate(Vector3 translation)
-		{
-			position += translation;
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo)
 		{
 			position += translation;
 		}
@@ -111,11 +82,6 @@ namespace UnityEngine
 		{
 			m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulerAngles);
 		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle));
-		}
 		#endregion
 
 		#region Hierarchy
@@ -123,11 +89,6 @@ namespace UnityEngine
 		{
 			get { return m_Parent; }
 			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform newParent)
-		{
-			SetParent(newParent, true);
 		}
 
 		public void SetParent(Transform newParent, bool worldPositionStays)
@@ -159,17 +120,6 @@ namespace UnityEngine
 				newParent.m_Children.Add(this);
 		}
 
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.m_Parent != null)
-					t = t.m_Parent;
-				return t;
-			}
-		}
-
 		public int childCount
 		{
 			get { return m_Children.Count; }
@@ -178,14 +128,6 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			return m_Children[index];
-		}
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.m_Parent)
-				if (t == parent)
-					return true;
-			return false;
 		}
 
 		public Transform Find(string name)

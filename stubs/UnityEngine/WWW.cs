@@ -11,33 +11,22 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 		static readonly List<Task> s_Pending = new List<Task>();
 
-		readonly string m_Url;
 		volatile bool m_IsDone;
 		byte[] m_Bytes = new byte[0];
 		string m_Error;
-		Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
 
 		#region Construction
 		public WWW(string url) : this(url, (byte[])null, null)
 		{
 		}
 
-		public WWW(string url, WWWForm form) : this(url, form.data, form.headers)
-		{
-		}
-
-		public WWW(string url, byte[] postData) : this(url, postData, null)
-		{
-		}
-
 		public WWW(string url, byte[] postData, Hashtable headers)
 		{
-			m_Url = url;
 			HttpRequestMessage request;
 			try
 			{
@@ -99,13 +88,6 @@ namespace UnityEngine
 				using (HttpResponseMessage response = await s_Client.SendAsync(request).ConfigureAwait(false))
 				{
 					byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-					Dictionary<string, string> headers = new Dictionary<string, string>();
-					headers["STATUS"] = "HTTP/" + response.Version + " " + (int)response.StatusCode + " " + response.ReasonPhrase;
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
-						headers[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers)
-						headers[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-					m_ResponseHeaders = headers;
 					int code = (int)response.StatusCode;
 					Finish(body, code >= 200 && code < 300 ? null : code + " " + response.ReasonPhrase);
 				}
@@ -138,11 +120,6 @@ namespace UnityEngine
 		#endregion
 
 		#region Results
-		public string url
-		{
-			get { return m_Url; }
-		}
-
 		public bool isDone
 		{
 			get { return m_IsDone; }
@@ -167,15 +144,6 @@ namespace UnityEngine
 		{
 			get { return new Texture2D(2, 2); }
 		}
-
-		public Dictionary<string, string> responseHeaders
-		{
-			get { return m_ResponseHeaders; }
-		}
-
-		public void Dispose()
-		{
-		}
 		#endregion
 	}
 
@@ -194,11 +162,6 @@ namespace UnityEngine
 			if (m_Data.Length > 0)
 				m_Data.Append('&');
 			m_Data.Append(WebUtility.UrlEncode(fieldName)).Append('=').Append(WebUtility.UrlEncode(value ?? ""));
-		}
-
-		public void AddField(string fieldName, int i)
-		{
-			AddField(fieldName, i.ToString());
 		}
 
 		public Hashtable headers
