@@ -137,13 +137,13 @@ namespace Player
 			return EngineHost.AllObjects().Where(o => o != null && o.activeInHierarchy);
 		}
 
-		/// <summary>Taps an active object by name, or the tappable object that shows a caption.</summary>
+		/// <summary>Taps an object by name, or the tappable object that shows a caption, among those on screen and shown.</summary>
 		public static void TapObject(string name)
 		{
 			GameObject target = Active().LastOrDefault(o => o.name == name && Tappable(o) != null);
 			if (target == null)
 			{
-				tk2dTextMesh text = Active().Select(o => o.GetComponent<tk2dTextMesh>()).LastOrDefault(t => t != null && t.text == name && Tappable(t.gameObject) != null);
+				tk2dTextMesh text = Active().Select(o => o.GetComponent<tk2dTextMesh>()).LastOrDefault(t => t != null && t.text == name && Visible(t.gameObject) && Tappable(t.gameObject) != null);
 				if (text != null)
 					target = text.gameObject;
 			}
@@ -157,13 +157,14 @@ namespace Player
 			EngineHost.Tap(new Vector2(p.x, p.y));
 		}
 
+		/// <summary>The nearest enabled collider on the object or above it, when that one is on screen and shown.</summary>
 		static BoxCollider Tappable(GameObject obj)
 		{
 			for (Transform t = obj.transform; t != null; t = t.parent)
 			{
 				BoxCollider box = t.GetComponent<BoxCollider>();
 				if (box != null && box.enabled)
-					return box;
+					return Visible(t.gameObject) ? box : null;
 			}
 			return null;
 		}

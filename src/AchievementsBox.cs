@@ -41,5 +41,7 @@ public class AchievementsBox : MonoBehaviour
 			SpawnPoint +=  offset;
 			achList.Add(obj);
 		}
+		
+		SpawnpointAchievements.GetComponent<VerticalScroll>().CalculateMaxPosition();
 	}
 }

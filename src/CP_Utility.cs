@@ -29,9 +29,22 @@ public class CP_Utility : PR_Object
 	/// </summary>
 	public static ArrayList FriendsScoresArrayList;
 	/// <summary>
-	/// The same friends by the level group of their current level.
+	/// The same friends by the level group of their current level, drawn from FriendsScoresArrayList.
 	/// </summary>
-	public static List<PR_FBScoresArray>[] friendsProfileList;
+	public static List<PR_FBScoresArray>[] friendsProfileList
+	{
+		get
+		{
+			if (FriendsScoresArrayList == null)
+				return null;
+			List<PR_FBScoresArray>[] groups = new List<PR_FBScoresArray>[(PlayerProfile.prefMaxLevel + levelsPerGroup - 1) / levelsPerGroup];
+			for (int i = 0; i < groups.Length; i++)
+				groups[i] = new List<PR_FBScoresArray>();
+			foreach (PR_FBScoresArray scores in FriendsScoresArrayList)
+				groups[Mathf.Clamp(scores.CurLevel / levelsPerGroup, 0, groups.Length - 1)].Add(scores);
+			return groups;
+		}
+	}
 	public static event Action<string> fbFriendsProfilesLoaded;
 	#endregion
 	
@@ -133,16 +146,11 @@ public class CP_Utility : PR_Object
 			return 0;
 		
 		FriendsScoresArrayList = new ArrayList();
-		friendsProfileList = new List<PR_FBScoresArray>[(PlayerProfile.prefMaxLevel + levelsPerGroup - 1) / levelsPerGroup];
-		for (int i = 0; i < friendsProfileList.Length; i++)
-			friendsProfileList[i] = new List<PR_FBScoresArray>();
-		
 		foreach (Hashtable data in (ArrayList)MiniJSON.jsonDecode(www.text))
 		{
 			PR_FBScoresArray scores = new PR_FBScoresArray();
 			scores.SetData(data);
 			FriendsScoresArrayList.Add(scores);
-			friendsProfileList[Mathf.Clamp(scores.CurLevel / levelsPerGroup, 0, friendsProfileList.Length - 1)].Add(scores);
 		}
 		
 		if (fbFriendsProfilesLoaded != null)

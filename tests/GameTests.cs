@@ -26,9 +26,10 @@ namespace Tests
 			EngineHost.Frame();
 		}
 
-		/// <summary>Play in the briefing, then the board is built and "Go!" has been shown.</summary>
+		/// <summary>Play in the briefing once it has slid in, then the board is built and "Go!" has been shown.</summary>
 		static void Play()
 		{
+			EngineHost.Run(1f);
 			Player.Program.TapObject("btnPlay");
 			EngineHost.Run(2.6f);
 		}
@@ -211,6 +212,7 @@ namespace Tests
 		public void ATimedLevelCountsDownOnlyAfterReadyGoAndEndsAtZero()
 		{
 			Level(6);	// TargetTime, 35 s, 7x7
+			EngineHost.Run(1f);
 			Player.Program.TapObject("btnPlay");
 			ReadyBox ready = null;
 			for (int i = 0; i < 90 && (ready == null || ready.txtReady.text != "Ready"); i++)

@@ -34,7 +34,6 @@ namespace Tests
 			PlayRivals.LogoutFacebook();
 			PR_Facebook.prGamer = null;
 			PR_Facebook.profilePicture = null;
-			CP_Utility.friendsProfileList = null;
 			CP_Utility.FriendsScoresArrayList = null;
 			GlobalVariables.bAdUnionOn = false;
 			GlobalVariables.lastMenu = EMenu.MainMenu;
@@ -341,6 +340,10 @@ namespace Tests
 			Assert.Equal(300, PlayerProfile.Coins);
 			Assert.Equal("300", PlayerInfoBox.instance.txtCoins.text);
 			Assert.Equal(1, PlayerProfile.CurDay);
+
+			// The box has slid off screen: its button can no longer be tapped.
+			Tap("Claim");
+			Assert.Equal(300, PlayerProfile.Coins);
 		}
 
 		[Fact]

@@ -114,6 +114,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void FacebookDialogsScreenPostsAndSendsARequestToTheUserItNames()
+		{
+			Harness.Scene("PR_Menu_FacebookDialogs");
+			Click("Get Gamer Info", 1f);
+			string message = "Dialog " + Guid.NewGuid().ToString("N");
+			EngineHost.TypeText(0, message);
+			Click("Post Dialog Test", 0.3f);
+			lock (log) Assert.Contains(log, l => Regex.IsMatch(l, "Facebook dialog succeeded : \\{\"id\":\"100000001_\\d+\"\\}"));
+			Click("Send App Request", 0.3f);
+			lock (log) Assert.Contains(log, l => Regex.IsMatch(l, "Facebook dialog succeeded : \\{\"request\":\"\\d+\",\"to\":\\[\"100000001\"\\]\\}"));
+
+			SignOutAndPick("100000001");
+			Click("Get Gamer Info", 1f);
+			Click("Get App Requests");
+			Assert.Contains(message, Gui("TextArea").Skip(1));
+		}
+
+		[Fact]
 		public void InAppPurchasesScreenRefusesAnUnpaidPurchase()
 		{
 			BillingNative.PayNextPurchase = false;

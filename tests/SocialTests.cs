@@ -47,7 +47,6 @@ namespace Tests
 		{
 			PlayRivals.LogoutFacebook();
 			FacebookNative.TestUserID = Player;
-			CP_Utility.friendsProfileList = null;
 			CP_Utility.FriendsScoresArrayList = null;
 			CP_Utility.bFacebookAutoshare = true;
 			GlobalVariables.lastFBShareType = FacebookShareType.None;
@@ -145,6 +144,8 @@ namespace Tests
 			Assert.Empty(CP_Utility.FriendsScoresArrayList);
 			Assert.Null(PR_Facebook.prGamer);
 			Assert.False(PlayerPrefs.HasKey(PR_Prefs.FacebookProfile.ToString()));
+			Tap("Play", 1.5f);
+			Assert.All(FindAll<LevelGroup>(), g => Assert.DoesNotContain(g.FriendProfilesSpawnPoints.Cast<Transform>(), t => t.gameObject.activeSelf));
 			Assert.DoesNotContain(log, l => l.Contains("Exception"));
 		}
 

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -20,10 +21,11 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LevelStarsAndBestScoreAreReadBackFromThePrefsFile()
+		public void LevelStarsAndBestScoreAreReadBackFromThePrefsFileThatStartedEmpty()
 		{
 			Harness.Fresh();
 			string file = Harness.TempFile();
+			File.WriteAllText(file, string.Empty);
 			PlayerPrefs.FilePath = file;
 			PlayerProfile.SetLevelStars(3, 2);
 			PlayerProfile.SetLevelScores(3, 1234);

@@ -269,6 +269,13 @@ namespace Tests
 			Assert.False(learner.Icon_Locked.activeSelf);
 			Assert.True(items.Single(i => i.txtName.text == "Power-up Learner").Icon_Locked.activeSelf);
 			Assert.True(Shows("Txt_Name", "Candy Learner"));
+			Assert.False(Shows("Txt_Name", "Master Bomber"));
+			Program.Command("drag 0.5 0.9 0.5 0.2");
+			EngineHost.Run(2f);
+			Assert.True(Shows("Txt_Name", "Master Bomber"));
+			Program.Command("drag 0.5 0.2 0.5 0.9");
+			EngineHost.Run(2f);
+			Assert.True(Shows("Txt_Name", "Candy Popper"));
 			Assert.False(Logged("Exception"));
 		}
 

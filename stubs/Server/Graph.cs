@@ -20,12 +20,14 @@ public partial class StandInServer
 	int graphIds = 5000;
 
 	/// <summary>
-	/// The two test accounts, friends of each other. The Facebook stand-in signs in with "test-token-" + the id.
+	/// The two test accounts, friends of each other, and the user the dialogs test screen addresses. The Facebook
+	/// stand-in signs in with "test-token-" + the id.
 	/// </summary>
 	void SeedGraph()
 	{
 		AddUser("100001", "Test Player", "test.player@example.com");
 		AddUser("100002", "Test Friend", "test.friend@example.com");
+		AddUser("100000001", "Test Recipient", "test.recipient@example.com");
 		fbUsers["100001"].Friends.Add("100002");
 		fbUsers["100002"].Friends.Add("100001");
 	}

@@ -26,7 +26,8 @@ namespace UnityEngine
 		public static void Load()
 		{
 			s_Values.Clear();
-			if (s_FilePath == null || !File.Exists(s_FilePath))
+			// An empty file, as touch makes it, holds no prefs yet.
+			if (s_FilePath == null || !File.Exists(s_FilePath) || new FileInfo(s_FilePath).Length == 0)
 				return;
 			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(s_FilePath)))
 			{
