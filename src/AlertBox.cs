@@ -47,7 +47,8 @@ public class AlertBox : MonoBehaviour
 		// once.
 		bShowed = true;
 		
-		// Auto-hides 2.5 seconds after showing; repeated calls queue repeated hides.
+		// Auto-hides 2.5 seconds after the last call; an earlier call's hide is cancelled.
+		CancelInvoke("Hide");
 		Invoke("Hide", 2.5f);
 	}
 	

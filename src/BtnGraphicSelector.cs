@@ -35,7 +35,7 @@ public class BtnGraphicSelector : MyMonoBehaviors {
 	}
 	
 	private void DeActivateIcons() {
-		iconObj.renderer.enabled = true;
+		iconObj.renderer.enabled = false;
 	}
 
 }

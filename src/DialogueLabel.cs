@@ -24,6 +24,7 @@ public class DialogueLabel : MonoBehaviour
     {
 	    this.startPos = startPos;
 	    this.endPos = endPos;
+	    this.Text = text;
 	    this.transitionTime = transitionTime;
 	    this.delay = delay;
 	    this.easeType = easeType;
@@ -51,6 +52,7 @@ public class DialogueLabel : MonoBehaviour
         this.gameObject.renderer.material.color = new Color(1,1, 1, 0);
         this.startPos = pos;
 	    this.endPos = pos;
+	    this.Text = text;
 	    this.transitionTime = transitionTime;
 	    this.delay = delay;
 	    this.easeType = easeType;

@@ -29,6 +29,20 @@ public class FBChallengeMenu : Menu
                                                                  iTween.EaseType.easeOutQuart,
                                                                  GlobalVariables.transitionTime,
                                                                  0);
+
+        Vector3 offsetPos = Utility.GetOffsetPos();
+
+        //Create buttons
+        btnBack = UIManager.instance.CreateScaleButton(base.gameObject, TransitionType.Scale, MenuResources.btnBack,
+                                                       new Vector3(0.0f, 1.0f, -12) - offsetPos, 0.0f, 0.75f, string.Empty,
+                                                       iTween.EaseType.spring, GlobalVariables.transitionTime, 0);
+        btnBack.ActivateIcon(IconType.Icon_Back);
+        btnBack.AddEventListener("onBack");
+
+        btnLogout = UIManager.instance.CreateScaleButton(base.gameObject, TransitionType.Scale, MenuResources.btnFBMain,
+                                                         new Vector3(0.5f, 0.9f, -12), 0.0f, 1.3f, Localisation.instance.GetText("ID_Logout"),
+                                                         iTween.EaseType.spring, GlobalVariables.transitionTime, 0);
+        btnLogout.AddEventListener("onLogout");
     }
     
     void Update()

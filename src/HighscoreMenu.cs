@@ -55,7 +55,7 @@ public class HighscoreMenu : Menu
         GameObject.Destroy(Back_ButtonSmall.gameObject);
         GameObject.Destroy(HighScore.gameObject);
         GameObject.Destroy(backButton.gameObject);
-        
+        GameObject.Destroy(btnFacebookShare.gameObject);
 
     }
     

@@ -21,6 +21,7 @@ public class LanguageText
 		ID = PR_Utility.ParseString(data,"ID");
 		English = PR_Utility.ParseString(data,"English");
 		Myanmar = PR_Utility.ParseString(data,"Myanmar");
+		Chinese = PR_Utility.ParseString(data,"Chinese");
 	}
 	
 	

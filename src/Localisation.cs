@@ -117,10 +117,10 @@ public class Localisation : MonoBehaviour
 			return error;
 		}
 		
-		// Only English and Myanmar are mapped. Any other Language value returns "Error".
 		switch(Language){
 			case ELanguage.ELang_English: error = textData.English; break;
 			case ELanguage.ELang_Myanmar: error = textData.Myanmar; break;
+			case ELanguage.ELang_China: error = textData.Chinese; break;
 		}
 		
 		return error;

@@ -6,6 +6,7 @@ public class MessageBoxSmall : MonoBehaviour {
 	public QuadButton btnMain;
 	
 	iTween.EaseType easeType;
+	float transitionTime;
 	
 	public static void Create(string desc, Vector3 startPos, Vector3 endPos,iTween.EaseType easeType = iTween.EaseType.spring,float transitionTime = 0.5f)
 	{
@@ -15,8 +16,10 @@ public class MessageBoxSmall : MonoBehaviour {
 		msgBox.transform.position = Utility.ScreenToWorldPoint(startPos);
 		msgBox.GetComponent<MessageBoxSmall>().Initialise(desc);
 		msgBox.GetComponent<MessageBoxSmall>().easeType = easeType;
+		msgBox.GetComponent<MessageBoxSmall>().transitionTime = transitionTime;
 		msgBox.transform.localScale = new Vector3(0.01f,0.01f,0.01f);
 		msgBox.GetComponent<MessageBoxSmall>().Show();
+		iTweenUtility.MoveObjectTo(msgBox, endPos, easeType, transitionTime, 0);
 	}
 	
 	void Start()
@@ -39,7 +42,7 @@ public class MessageBoxSmall : MonoBehaviour {
 	
 	void Show()
 	{
-		iTweenUtility.ScaleObjectTo(gameObject, new Vector3(1,1,1), easeType, GlobalVariables.transitionTime,0);
+		iTweenUtility.ScaleObjectTo(gameObject, new Vector3(1,1,1), easeType, transitionTime,0);
 	}
 	
 	void Hide()

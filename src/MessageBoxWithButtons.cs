@@ -41,7 +41,7 @@ public class MessageBoxWithButtons : MonoBehaviour {
 		
 	}
 	
-	public void InitialiseButtons(string okString = "OK", string cancelString = "OK")
+	public void InitialiseButtons(string okString = "OK", string cancelString = "Cancel")
 	{
 		btnOK.Text = okString;
 		btnCancel.Text = cancelString;

@@ -64,6 +64,12 @@ public class MoreGamesBox : MonoBehaviour
     /// </summary>
     int CallbackAppList(WWW www)
     {
+        // The box may have been closed before the list arrived.
+        if (this == null)
+        {
+            return 0;
+        }
+
         if (pelteRiaItemsList != null)
         {
             pelteRiaItemsList.Clear();
@@ -75,7 +81,7 @@ public class MoreGamesBox : MonoBehaviour
 
         if (www.error == null)
         {
-            if (MiniJSON.jsonDecode(www.text).GetType() != typeof(ArrayList))
+            if (!(MiniJSON.jsonDecode(www.text) is ArrayList))
             {
                 Debug.Log(www.text);
                 return 0;

@@ -128,9 +128,9 @@ public class PlayerInfoBox : PR_Object
 			{
 				PlayerProfile.Lifes += lifeToAdd;
 				PlayerProfile.Lifes = Mathf.Clamp(PlayerProfile.Lifes,0,PlayerProfile.MaxLifes);
-				// The timer restarts from now, so the part of a period already elapsed is not
-				// carried over.
-				PlayerProfile.LifeStartTime = DateTime.UtcNow.ToString();
+				// The start moves on by the whole periods added, so the part of a period already
+				// elapsed is carried over.
+				PlayerProfile.LifeStartTime = oldTime.AddMinutes(lifeToAdd * lifePerMinutes).ToString();
 			}
 			
 			// The countdown runs even when lives were just filled; Update stops it once Lifes
@@ -427,10 +427,10 @@ public class PlayerInfoBox : PR_Object
 					
 				}
 				
+				// The shown count includes all requests, not just life ones.
+				txtMessageCount.text = resultObject.Count.ToString();
 				if(lifeReqCount > 0)
 				{
-					// The shown count includes all requests, not just life ones.
-					txtMessageCount.text = resultObject.Count.ToString();
 					// Stops polling until the box clears bShowingAuto.
 					bShowingAuto = true;
 					FriendsMessageBox.Create();	

@@ -39,9 +39,8 @@ public class TutorialsBox : MonoBehaviour
 		if (!bCanUpdate)
 			return;
 		
-		// Back raises the index and Next lowers it, so the names run opposite to the index; both
-		// are clamped to the valid pages.
-		curIndex++;
+		// Back lowers the index and Next raises it; both are clamped to the valid pages.
+		curIndex--;
 		curIndex = Mathf.Clamp(curIndex,0,StartPoint.childCount-1);
 		
 		//targetPos
@@ -56,7 +55,7 @@ public class TutorialsBox : MonoBehaviour
 		if (!bCanUpdate)
 			return;
 		
-		curIndex--;
+		curIndex++;
 		curIndex = Mathf.Clamp(curIndex,0,StartPoint.childCount-1);
 
 		Vector3 tPos = startPos - new Vector3(1200*curIndex,0,0);

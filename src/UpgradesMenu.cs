@@ -30,6 +30,17 @@ public class UpgradesMenu : Menu
                                     iTween.EaseType.easeOutQuart,
                                     GlobalVariables.transitionTime,
                                     0.0f);
+
+        Vector3 offset=Utility.GetOffsetPos();
+
+        backButton = UIManager.instance.CreateScaleButton(this.gameObject, TransitionType.Scale, MenuResources.btnBack,
+                                    new Vector3(0.0f, 1.0f, -12.0f)-offset,
+                                    0.0f,
+                                    0.75f,
+                                    string.Empty,
+                                    iTween.EaseType.spring, GlobalVariables.transitionTime, 0.0f);
+        backButton.ActivateIcon(IconType.Icon_Back);
+        backButton.AddEventListener("onBack");
     }
 
     void Update()
@@ -61,7 +72,11 @@ public class UpgradesMenu : Menu
     {
         bActive = false;
         
-        Destroy(Back_ButtonSmall.gameObject);
+        // Nothing creates the small button's backing, so it may not exist.
+        if (Back_ButtonSmall != null)
+        {
+            Destroy(Back_ButtonSmall.gameObject);
+        }
         
         Destroy(StoreBox.gameObject);
         Destroy(backButton.gameObject);

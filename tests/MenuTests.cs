@@ -163,12 +163,12 @@ namespace Tests
 
 			TutorialsBox box = Find<TutorialsBox>();
 			float first = box.StartPoint.position.x;
-			Tap("btnBack");
-			Assert.Equal(first - 1200, box.StartPoint.position.x, 0);
-			Tap("btnBack");
-			Tap("btnBack");		// the last page is as far as it goes
-			Assert.Equal(first - 2400, box.StartPoint.position.x, 0);
 			Tap("btnNext");
+			Assert.Equal(first - 1200, box.StartPoint.position.x, 0);
+			Tap("btnNext");
+			Tap("btnNext");		// the last page is as far as it goes
+			Assert.Equal(first - 2400, box.StartPoint.position.x, 0);
+			Tap("btnBack");
 			Assert.Equal(first - 1200, box.StartPoint.position.x, 0);
 
 			EngineHost.Key(KeyCode.Escape);

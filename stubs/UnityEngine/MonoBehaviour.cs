@@ -20,6 +20,11 @@ namespace UnityEngine
 		{
 			EngineHost.AddInvoke(this, methodName, time, repeatRate);
 		}
+
+		public void CancelInvoke(string methodName)
+		{
+			EngineHost.CancelInvokes(this, methodName);
+		}
 		#endregion
 
 		#region Coroutines
