@@ -89,6 +89,35 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ALoadedChallengeIsDeletedAndAGameResetClearsTheGamers()
+		{
+			StandInServer own = StandInServer.Start();
+			try
+			{
+				Harness.Scene("PR_Menu_APITests");
+				EngineHost.HostMap = "127.0.0.1:" + own.Port;
+				PR_Challenge challenge = new PR_Challenge("weekly_challenge");
+				challenge.StartChallenge(DateTime.Today, www => { challenge.SetData((Hashtable)MiniJSON.jsonDecode(www.text)); return 0; });
+				EngineHost.Run(0.2f);
+				challenge.DeleteChallenge();
+				EngineHost.Run(0.2f);
+				challenge.IsChallengeExist();
+				EngineHost.Run(0.2f);
+				Assert.Contains("{\"exist\":false}", PR_Config.Results);
+
+				new PR_Game().ResetGameData();
+				EngineHost.Run(0.2f);
+				new PR_Gamer().Count();
+				EngineHost.Run(0.2f);
+				Assert.Contains("{\"count\":0}", PR_Config.Results);
+			}
+			finally
+			{
+				own.Stop();
+			}
+		}
+
+		[Fact]
 		public void FacebookDialogsScreenSendsARequestToAFriendWhoReadsItBackAndAcceptsIt()
 		{
 			Harness.Scene("PR_Menu_FacebookDialogs");

@@ -67,7 +67,7 @@ namespace NorlaNo
 		
 		public int GetChallegeDays()
 		{
-			TimeSpan ts = StartedAt - DateTime.Now;
+			TimeSpan ts = DateTime.Now - StartedAt;
 			int result = (int)ts.TotalDays;
 			
 			return result;
@@ -109,14 +109,14 @@ namespace NorlaNo
 			
 			if (ResourceKey == null || ResourceKey == string.Empty)
 			{
-				UnityEngine.Debug.LogWarning("Resource Key shouldn't be null while deleting the gamer");
+				UnityEngine.Debug.LogWarning("Resource Key shouldn't be null while deleting the challenge");
 				return;
 			}
 			
 			if (callbackFunction != null)
-				Delete("gamer/delete_gamer", data, callbackFunction);
+				Delete("challenge/delete_challenge", data, callbackFunction);
 			else
-				Delete("gamer/delete_gamer", data, CallbackDeleteChallenge); 
+				Delete("challenge/delete_challenge", data, CallbackDeleteChallenge); 
 		}
 
 		/// <summary>
@@ -129,6 +129,7 @@ namespace NorlaNo
 		{
 			// Parsing PR_Challenge Data
 			this.ID = PR_Utility.ParseInt(data, "id");
+			this.ResourceKey = PR_Utility.ParseString(data, "resource_key");
 			this.challengeDesc = PR_Utility.ParseString(data, "challenge_desc"); 
 			this.StartedAt = PR_Utility.ParseDate(data, "started_at"); 
 			this.CreatedAt = PR_Utility.ParseDate(data, "created_at");

@@ -68,9 +68,9 @@ namespace NorlaNo
 			param.Add ("game_id", PR_Config.GameID);
 
 			if (callbackFunction != null) {
-				this.Get ("game/load_game", param, callbackFunction);
+				this.Post ("game/reset_game", param, callbackFunction);
 			} else {
-				this.Get ("game/load_game", param, CallbackGameInfo);
+				this.Post ("game/reset_game", param, CallbackGameInfo);
 			}
 		}
 

@@ -240,6 +240,13 @@ public partial class StandInServer
 			return Json(new Dictionary<string, object> { { "exist", known } });
 		case "game/load_game":
 			return known ? Json(game) : Error(404, "no such game");
+		case "game/reset_game":
+			if (!known)
+				return Error(404, "no such game");
+			foreach (List<Dictionary<string, object>> table in new[] { gamers, scores, scoreArrays, prefs, objects, challenges, devices, pushes })
+				table.Clear();
+			game["updated_at"] = Now();
+			return Json(game);
 		}
 		return Error(404, "no such path");
 	}
@@ -270,6 +277,12 @@ public partial class StandInServer
 			challenge["started_at"] = started.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
 			challenge["updated_at"] = Now();
 			return Json(challenge);
+		case "challenge/delete_challenge":
+			Dictionary<string, object> keyed = challenges.FirstOrDefault(c => (string)c["resource_key"] == req.Arg("resource_key"));
+			if (keyed == null)
+				return Error(404, "no challenge with this resource_key");
+			challenges.Remove(keyed);
+			return Json(new Dictionary<string, object> { { "deleted", true }, { "id", keyed["id"] } });
 		}
 		return Error(404, "no such path");
 	}
