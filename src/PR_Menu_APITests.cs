@@ -538,9 +538,9 @@ public class PR_Menu_APITests : MonoBehaviour
 		scrollPos = GUILayout.BeginScrollView(
         	scrollPos);
 	
-		// The fixed 1000x550 label lets the scroll view scroll long results.
+		// The 1000-wide label grows with the results, so the scroll view scrolls long results.
 		GUILayout.Label(PR_Config.Results,
-			GUILayout.Width(1000), GUILayout.Height(550));
+			GUILayout.Width(1000));
 		
 		GUILayout.EndScrollView();
 		

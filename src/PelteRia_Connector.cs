@@ -64,7 +64,8 @@ public class PelteRia_Connector : MonoBehaviour
 		dummmy[0] = 0;
 		string url = baseUrl;
 		
-		url = BuildURL(type, baseUrl, data);
+		if (!bPlainUrl)
+			url = BuildURL(type, baseUrl, data);
 		
 		if (type == PelteRia_HttpType.GET)
 		{
@@ -76,7 +77,8 @@ public class PelteRia_Connector : MonoBehaviour
 				UnityEngine.Debug.Log(www.error);
 			}
 
-			callbackFunction(www);
+			if (callbackFunction != null)
+				callbackFunction(www);
 		}
 		else
 		{
@@ -103,7 +105,8 @@ public class PelteRia_Connector : MonoBehaviour
 				UnityEngine.Debug.Log(www.error);
 			}
 
-			callbackFunction(www);
+			if (callbackFunction != null)
+				callbackFunction(www);
 		}
 	}
 	
@@ -141,19 +144,18 @@ public class PelteRia_Connector : MonoBehaviour
 				foreach (DictionaryEntry pair in data)
 				{
 					if (iCount == 0)
-						url += "?" + pair.Key + "=" + pair.Value;
+						url += "?" + pair.Key + "=" + Uri.EscapeDataString(pair.Value.ToString());
 					else
-						url += "&" + pair.Key + "=" + pair.Value;
+						url += "&" + pair.Key + "=" + Uri.EscapeDataString(pair.Value.ToString());
 					iCount++;
 				}
-				url += "&timestamp=" + System.DateTime.UtcNow.ToString();	
+				url += "&timestamp=" + Uri.EscapeDataString(System.DateTime.UtcNow.ToString());	
 			}
 			else
-				url +=  "?timestamp=" + System.DateTime.UtcNow.ToString();	
+				url +=  "?timestamp=" + Uri.EscapeDataString(System.DateTime.UtcNow.ToString());	
 		}
 
-		url.Replace("\r\n", "\n");
-		url = Uri.EscapeUriString(url).Replace("#", "%23");
+		url = url.Replace("\r\n", "\n");
 		
 		UnityEngine.Debug.Log(type + " : " + url);
 		

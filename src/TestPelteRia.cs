@@ -29,7 +29,7 @@ public class TestPelteRia : MonoBehaviour
 	{
 		if (www.error == null)
 		{  	
-			if (MiniJSON.jsonDecode(www.text).GetType() != typeof(ArrayList))
+			if (!(MiniJSON.jsonDecode(www.text) is ArrayList))
 			{
 				UnityEngine.Debug.Log (www.text);
 				return 0;				

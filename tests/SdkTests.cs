@@ -3,7 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Web;
 using NorlaNo;
+using RaldeVio;
 using UnityEngine;
 using Xunit;
 
@@ -255,6 +257,25 @@ namespace Tests
 			Click("Increase Click Count");
 			Assert.Equal(clicked + 1, Count("clicked_count"));
 			Assert.Equal(shown + 1, Count("showed_count"));
+		}
+
+		[Fact]
+		public void PelteRiaConnectorTakesAFullUrlAsGivenAndSendsQueryValuesWhole()
+		{
+			Harness.Scene("TestPelteRia");
+			string text = null;
+			string apps = PelteRia_Config.Scheme + PelteRia_Config.Host + ":" + PelteRia_Config.Port + "/campaign/apps?resource_key=" + PelteRia_Config.CampaignKey;
+			PelteRia_Connector.Instance.HttpGet(apps, null, www => { text = www.text; return 0; }, true);
+			EngineHost.Run(0.2f);
+			Assert.Contains("Jelly Jump", text);
+
+			text = null;
+			PelteRia_Connector.Instance.HttpGet("campaign/apps", new Hashtable { { "resource_key", PelteRia_Config.CampaignKey }, { "note", "Tom & Jerry = 1+1" } }, www => { text = www.text; return 0; });
+			EngineHost.Run(0.2f);
+			Assert.Contains("Jelly Jump", text);
+			string url;
+			lock (log) url = log.Last(l => l.StartsWith("GET : ")).Substring(6);
+			Assert.Equal("Tom & Jerry = 1+1", HttpUtility.ParseQueryString(new Uri(url).Query)["note"]);
 		}
 
 		[Fact]
