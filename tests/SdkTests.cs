@@ -3,7 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Web;
 using NorlaNo;
+using RaldeVio;
 using UnityEngine;
 using Xunit;
 
@@ -86,6 +88,35 @@ namespace Tests
 			Assert.Contains("Load Gamer", Gui("Button"));
 			Assert.Contains("11", Gui("TextField"));
 			Assert.Equal(string.Empty, PR_Config.Results);
+		}
+
+		[Fact]
+		public void ALoadedChallengeIsDeletedAndAGameResetClearsTheGamers()
+		{
+			StandInServer own = StandInServer.Start();
+			try
+			{
+				Harness.Scene("PR_Menu_APITests");
+				EngineHost.HostMap = "127.0.0.1:" + own.Port;
+				PR_Challenge challenge = new PR_Challenge("weekly_challenge");
+				challenge.StartChallenge(DateTime.Today, www => { challenge.SetData((Hashtable)MiniJSON.jsonDecode(www.text)); return 0; });
+				EngineHost.Run(0.2f);
+				challenge.DeleteChallenge();
+				EngineHost.Run(0.2f);
+				challenge.IsChallengeExist();
+				EngineHost.Run(0.2f);
+				Assert.Contains("{\"exist\":false}", PR_Config.Results);
+
+				new PR_Game().ResetGameData();
+				EngineHost.Run(0.2f);
+				new PR_Gamer().Count();
+				EngineHost.Run(0.2f);
+				Assert.Contains("{\"count\":0}", PR_Config.Results);
+			}
+			finally
+			{
+				own.Stop();
+			}
 		}
 
 		[Fact]
@@ -226,6 +257,25 @@ namespace Tests
 			Click("Increase Click Count");
 			Assert.Equal(clicked + 1, Count("clicked_count"));
 			Assert.Equal(shown + 1, Count("showed_count"));
+		}
+
+		[Fact]
+		public void PelteRiaConnectorTakesAFullUrlAsGivenAndSendsQueryValuesWhole()
+		{
+			Harness.Scene("TestPelteRia");
+			string text = null;
+			string apps = PelteRia_Config.Scheme + PelteRia_Config.Host + ":" + PelteRia_Config.Port + "/campaign/apps?resource_key=" + PelteRia_Config.CampaignKey;
+			PelteRia_Connector.Instance.HttpGet(apps, null, www => { text = www.text; return 0; }, true);
+			EngineHost.Run(0.2f);
+			Assert.Contains("Jelly Jump", text);
+
+			text = null;
+			PelteRia_Connector.Instance.HttpGet("campaign/apps", new Hashtable { { "resource_key", PelteRia_Config.CampaignKey }, { "note", "Tom & Jerry = 1+1" } }, www => { text = www.text; return 0; });
+			EngineHost.Run(0.2f);
+			Assert.Contains("Jelly Jump", text);
+			string url;
+			lock (log) url = log.Last(l => l.StartsWith("GET : ")).Substring(6);
+			Assert.Equal("Tom & Jerry = 1+1", HttpUtility.ParseQueryString(new Uri(url).Query)["note"]);
 		}
 
 		[Fact]
