@@ -68,7 +68,7 @@ public class PR_Connector : MonoBehaviour
 	/// </summary>
 	public void HttpGetWithUrl(string url, Hashtable data, Func<WWW, int> callbackFunction = null)
 	{
-		StartCoroutine(HttpASyncCall(PR_HttpType.GET, Escape(AddQuery(url, data)), data, callbackFunction, false));
+		StartCoroutine(HttpASyncCall(PR_HttpType.GET, AddQuery(Escape(url), data), data, callbackFunction, false));
 	}
 	
 	/// <summary>
@@ -122,17 +122,15 @@ public class PR_Connector : MonoBehaviour
 	string BuildURL(PR_HttpType type, string baseUrl, Hashtable data)
 	{
 		// Combine the root url
-		string url = PR_Config.Scheme + PR_Config.Host + ":" + PR_Config.Port + "/" + baseUrl;
+		string url = Escape(PR_Config.Scheme + PR_Config.Host + ":" + PR_Config.Port + "/" + baseUrl);
 
 		// If the request is GET, attach the parameters.
 		if (type == PR_HttpType.GET)
 		{
 			url = AddQuery(url, data);
-			url += (url.Contains("?") ? "&" : "?") + "timestamp=" + System.DateTime.UtcNow.ToString();
+			url += (url.Contains("?") ? "&" : "?") + "timestamp=" + Uri.EscapeDataString(System.DateTime.UtcNow.ToString());
 		}
 
-		url = Escape(url);
-		
 		UnityEngine.Debug.Log(type + " : " + url);
 		
 		return url;
@@ -144,7 +142,7 @@ public class PR_Connector : MonoBehaviour
 		{
 			foreach (DictionaryEntry pair in data)
 			{
-				url += (url.Contains("?") ? "&" : "?") + pair.Key + "=" + pair.Value;
+				url += (url.Contains("?") ? "&" : "?") + pair.Key + "=" + Uri.EscapeDataString(Convert.ToString(pair.Value));
 			}
 		}
 		return url;

@@ -144,9 +144,9 @@ public class PelteRia_Connector : MonoBehaviour
 				foreach (DictionaryEntry pair in data)
 				{
 					if (iCount == 0)
-						url += "?" + pair.Key + "=" + Uri.EscapeDataString(pair.Value.ToString());
+						url += "?" + pair.Key + "=" + Uri.EscapeDataString(Convert.ToString(pair.Value));
 					else
-						url += "&" + pair.Key + "=" + Uri.EscapeDataString(pair.Value.ToString());
+						url += "&" + pair.Key + "=" + Uri.EscapeDataString(Convert.ToString(pair.Value));
 					iCount++;
 				}
 				url += "&timestamp=" + Uri.EscapeDataString(System.DateTime.UtcNow.ToString());	

@@ -260,7 +260,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PelteRiaConnectorTakesAFullUrlAsGivenAndSendsQueryValuesWhole()
+		public void ConnectorsTakeAFullUrlAsGivenAndSendQueryValuesWhole()
 		{
 			Harness.Scene("TestPelteRia");
 			string text = null;
@@ -275,6 +275,9 @@ namespace Tests
 			Assert.Contains("Jelly Jump", text);
 			string url;
 			lock (log) url = log.Last(l => l.StartsWith("GET : ")).Substring(6);
+			Assert.Equal("Tom & Jerry = 1+1", HttpUtility.ParseQueryString(new Uri(url).Query)["note"]);
+			Harness.Scene("PR_Menu_APITests");
+			url = PR_Connector.Instance.GetFBStoryURL("story/level", new Hashtable { { "note", "Tom & Jerry = 1+1" } });
 			Assert.Equal("Tom & Jerry = 1+1", HttpUtility.ParseQueryString(new Uri(url).Query)["note"]);
 		}
 
