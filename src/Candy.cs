@@ -296,12 +296,13 @@ public class Candy : MonoBehaviour
     }
     
     /// <summary>
-    /// The vertical and horizontal clears are the power-up actions. Each adds every occupied cell
-    /// in its line to the neighbourhood list, then runs the same destroy coroutine used by a normal
-    /// clear.
+    /// The vertical and horizontal clears are the power-up actions. Each releases any selected
+    /// group, adds every occupied cell in its line to the neighbourhood list, then runs the same
+    /// destroy coroutine used by a normal clear.
     /// </summary>
     void ClearVerticalObjects()
     {
+        CandyManager.instance.ReleaseNeighbourhoodCandies();
         for (int rowIndex = 0; rowIndex < CandyManager.instance.numRows; rowIndex++)
         {
             // If an Object is detected in the candy array            
@@ -322,6 +323,7 @@ public class Candy : MonoBehaviour
 
     void ClearHorizontalObjects()
     {
+        CandyManager.instance.ReleaseNeighbourhoodCandies();
         for (int columnIndex = 0; columnIndex < CandyManager.instance.numColumns; columnIndex++)
         {
             // If an Object is detected in the candy array            
@@ -344,6 +346,7 @@ public class Candy : MonoBehaviour
     /// </summary>
     void ClearEightDirections()
     {
+        CandyManager.instance.ReleaseNeighbourhoodCandies();
         int numRows = CandyManager.instance.numRows;
         int numColumns = CandyManager.instance.numColumns;
 
@@ -414,6 +417,7 @@ public class Candy : MonoBehaviour
     /// </summary>
     void ClearSameColor()
     {
+        CandyManager.instance.ReleaseNeighbourhoodCandies();
         int numRows = CandyManager.instance.numRows;
         int numColumns = CandyManager.instance.numColumns;
 
@@ -561,6 +565,7 @@ public class Candy : MonoBehaviour
                     {
                         print("Using Magic Candy");
                         PowerupsBox.instance.UseMagicCandy();
+                        CandyManager.instance.ReleaseNeighbourhoodCandies();
                         CandyManager.instance.AddNeighbourhoodCandy(this.gameObject);
                         Messenger<int>.Invoke("CandyDestroyed", CandyManager.instance.NeighbourhoodCount);                        
                         ScoreBox.instance.numBlocks = CandyManager.instance.NeighbourhoodCount;

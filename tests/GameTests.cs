@@ -315,6 +315,34 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AnArmedPowerUpOrMagicCandyClearsOnlyItsOwnPiecesAndDropsTheSelectedGroup()
+		{
+			Level(2);
+			Play();
+			PlayerProfile.PowerupsVCAmount = 1;
+			PlayerProfile.PowerupsMagicCandyAmount = 1;
+			PowerupsBox.instance.CheckPowerups();	// shows the two slots
+			Paint("ababab", "bababa", "ababab", "bababa", "ababab", "ggbaba");
+			Candy g0 = At(0, 0), g1 = At(0, 1);
+
+			Tap(g0);
+			Player.Program.TapObject("btnVerticalClear");
+			Tap(At(3, 4));
+			EngineHost.Run(1.5f);
+			Assert.Equal(750f, InGameGUIManager.instance.actualScore);	// the column's 6 pieces only
+			Assert.Equal(30, CandyManager.instance.GetRemainingCandy());
+
+			Tap(g0);
+			Player.Program.TapObject("btnMagicCandy");
+			Tap(At(5, 1));	// a lone piece
+			EngineHost.Run(1f);
+			Assert.Equal(29, CandyManager.instance.GetRemainingCandy());
+			Assert.Same(g0, At(0, 0));
+			Assert.Same(g1, At(0, 1));
+			Assert.False(g0.bSelected || g1.bSelected);
+		}
+
+		[Fact]
 		public void AClearOfThirtyOrMorePiecesFinishesAndFreesTheBoard()
 		{
 			Level(2);
