@@ -231,11 +231,13 @@ public class InGameMainMenu : InGameMenu
     #region Private Functions
     private void LoadMenu()
     {
+        GlobalVariables.bGamePaused = false;
         Application.LoadLevel("Menu_Main");
     }
 
     private void RestartLevel()
     {
+        GlobalVariables.bGamePaused = false;
         Application.LoadLevel(Application.loadedLevel);
     }
 

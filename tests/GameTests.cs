@@ -206,6 +206,7 @@ namespace Tests
 			TapScreen(0.75f, 0.5f);	// exit
 			EngineHost.Run(1.1f);
 			Assert.Equal("Menu_Main", Application.loadedLevelName);
+			Assert.False(GlobalVariables.bGamePaused);	// the next level can pause again
 		}
 
 		[Fact]
@@ -443,6 +444,7 @@ namespace Tests
 				EngineHost.Run(1f);
 				Assert.Equal(c[3] == 1, grid == null);
 				Assert.Equal(c[3] == 0, Find<MessageBox>() != null);
+				Assert.Equal(c[3] == 0, GlobalVariables.bGamePaused);	// the reloaded level can pause again
 			}
 		}
 		#endregion
