@@ -160,10 +160,12 @@ public class InGameGUIManager : MonoBehaviour {
 			onPause();
 		}
 		
+#if UNITY_EDITOR
 		if(Input.GetKeyDown(KeyCode.Space)){
 			actualScore = 2000;
 			ShowSummaryMenu(0);
 		}
+#endif
 	}
 	
 	public void ShowSummaryMenu(float delay = 0){

@@ -188,6 +188,10 @@ namespace Tests
 		{
 			Level(3);
 			Play();
+			EngineHost.Key(KeyCode.Space);	// no key ends the level
+			EngineHost.Run(0.5f);
+			Assert.Null(Find<SummaryBox>());
+			Assert.Equal(0f, InGameGUIManager.instance.actualScore);
 			Player.Program.TapObject("btnPause");
 			EngineHost.Run(1f);
 			Assert.True(GlobalVariables.bGamePaused);
