@@ -220,7 +220,7 @@ public class GridManager : MonoBehaviour
 		
 		pos-=Origin;
 		int col=(int)(pos.x/gridCellSize);
-		int row=(int)(pos.z/gridCellSize);
+		int row=(int)(pos.y/gridCellSize);
 		return(row * numOfColumns + col );
 	}
 
@@ -261,7 +261,7 @@ public class GridManager : MonoBehaviour
 		float w = numOfColumns * gridCellSize;
 		float h = numOfRows * gridCellSize;
 		
-		return (pos.x >= Origin.x && pos.x <= Origin.x+w && pos.x <= Origin.z+h && pos.z >= Origin.z);
+		return (pos.x >= Origin.x && pos.x <= Origin.x+w && pos.y <= Origin.y+h && pos.y >= Origin.y);
 	}
 	
 	public void GetNeighbours(Node node, ArrayList neighbors)

@@ -281,6 +281,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AGridPositionMapsToItsCellIndexAndOnlyTheBoardIsInBounds()
+		{
+			Level(2);	// 6x6
+			Play();
+			GridManager grid = GridManager.instance;
+			Vector3 cell = grid.GetGridCellCenter(2, 1);
+			Assert.True(grid.IsInBounds(cell));
+			Assert.Equal(2 * 6 + 1, grid.GetGridIndex(cell));
+			Assert.Equal(5 * 6 + 5, grid.GetGridIndex(grid.GetGridCellCenter(5, 5)));
+			Assert.False(grid.IsInBounds(grid.GetGridCellCenter(6, 1)));
+			Assert.False(grid.IsInBounds(grid.GetGridCellCenter(-1, 1)));
+		}
+
+		[Fact]
 		public void AnEmptiedColumnClosesLeftNoPairLeftEndsTheLevelAndALossSavesNothingButRestartCostsALife()
 		{
 			Level(2, lives: 3);
