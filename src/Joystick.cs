@@ -34,6 +34,8 @@ public class Joystick : MonoBehaviour
 
         print("Screen Ratio : " + screenRatio);
 
+        gui = GetComponent<GUITexture>();
+
         // -- Get the starting position
         startingPosition = btnDPad.transform.position;
 
@@ -153,7 +155,7 @@ public class Joystick : MonoBehaviour
 
     public bool ContainsPosition(Vector2 touchPosition)
     {
-        // gui is never assigned here, so it must be set before this is called.
+        // gui is the GUITexture on this object, taken in Awake.
         return gui.HitTest(touchPosition);
     }
 

@@ -295,6 +295,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AJoystickAnswersWhetherItsTextureHoldsATouch()
+		{
+			Harness.Fresh();
+			GameObject stick = new GameObject("Joystick");
+			stick.SetActive(false);
+			stick.AddComponent<GUITexture>();
+			Joystick joystick = stick.AddComponent<Joystick>();
+			joystick.btnDPad = new GameObject("btnDPad").AddComponent<QuadButton>();
+			stick.SetActive(true);
+			Assert.False(joystick.ContainsPosition(new Vector2(540, 960)));
+		}
+
+		[Fact]
 		public void AnEmptiedColumnClosesLeftNoPairLeftEndsTheLevelAndALossSavesNothingButRestartCostsALife()
 		{
 			Level(2, lives: 3);
