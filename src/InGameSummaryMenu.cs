@@ -126,9 +126,8 @@ public class InGameSummaryMenu : InGameMenu
 
     public override void Destroy()
     {
-        // Closes only while the current menu is the main menu, though this screen waits for the
-        // restart menu before deleting.
-        if (bActive && InGameMenuSystem.instance.currentMenu == EMenu.MainMenu)
+        // Closes only while this screen is the current menu.
+        if (bActive && InGameMenuSystem.instance.currentMenu == EMenu.SummaryMenu)
         {
             Quad_TopLayer.Destroy();
             SummaryBox.Destroy();
@@ -158,8 +157,8 @@ public class InGameSummaryMenu : InGameMenu
 
     public void OnButtonDestroyed(bool changed)
     {
-        // Deletion only follows while the restart menu is current.
-        if (InGameMenuSystem.instance.currentMenu == EMenu.RestartMenu && bActive)
+        // Deletion only follows while this screen is the current menu.
+        if (InGameMenuSystem.instance.currentMenu == EMenu.SummaryMenu && bActive)
         {
             Delete();
             base.ChangeToNextMenu(nextMenu);

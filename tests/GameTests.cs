@@ -460,6 +460,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheSummaryMenuClosesWhileItIsTheCurrentMenu()
+		{
+			Level(2);
+			Play();
+			InGameGUIManager.instance.ShowSummaryMenu();
+			EngineHost.Run(1f);
+			Assert.Equal(EMenu.SummaryMenu, InGameMenuSystem.instance.currentMenu);
+			Find<InGameSummaryMenu>().Destroy();
+			EngineHost.Run(1f);
+			Assert.Null(Find<SummaryBox>());
+		}
+
+		[Fact]
 		public void PauseRestartSpendsALifeOnTheCurrentLevelIsFreeOnAReplayAndWithoutLivesShowsTheBox()
 		{
 			// (lives, highest unlocked level, lives after, reloaded) for level 3
