@@ -9,7 +9,8 @@ public class Jelly : MonoBehaviour
 
 	public void Destroy(bool bAnimation = true)
 	{
-		PlayAnimation(CandyAnimType.Anim_CandyDestroy, WrapMode.Once);
+		if (bAnimation)
+			PlayAnimation(CandyAnimType.Anim_CandyDestroy, WrapMode.Once);
 	}
 	
 	//----------------------------------------------------------------------------------------------------------------

@@ -58,11 +58,10 @@ public class LevelBehaviors : MonoBehaviour {
 		
 		timeLeft -= Time.deltaTime;
 		
-		// For example, 75.4 s gives "1:15" and 65 s gives "1:5", because seconds are not
-		// zero-padded.
+		// For example, 75.4 s gives "1:15" and 65 s gives "1:05".
 		int minutes = (int)(timeLeft/60);
 		int seconds = (int)(timeLeft % 60);
-		string txtTime = string.Format("{0}:{1}",Mathf.Abs(minutes),Mathf.Abs(seconds));
+		string txtTime = string.Format("{0}:{1:00}",Mathf.Abs(minutes),Mathf.Abs(seconds));
 		
 		// Fires at 6 s or less, and only while AlertBox.bShowed is false.
 		if(!AlertBox.instance.bShowed  && timeLeft <= 6){
