@@ -66,7 +66,7 @@ public class ScoreBox : MonoBehaviour {
 		this.numBlocks = numBlocks;
 		
 		if(curRoutine != null)
-			StopCoroutine("ShowAfter");
+			StopAllCoroutines();
 		
 		curRoutine = StartCoroutine(ShowAfter(0.05f));
 	}
