@@ -188,6 +188,10 @@ namespace Tests
 		{
 			Level(3);
 			Play();
+			EngineHost.Key(KeyCode.Space);	// no key ends the level
+			EngineHost.Run(0.5f);
+			Assert.Null(Find<SummaryBox>());
+			Assert.Equal(0f, InGameGUIManager.instance.actualScore);
 			Player.Program.TapObject("btnPause");
 			EngineHost.Run(1f);
 			Assert.True(GlobalVariables.bGamePaused);
@@ -206,6 +210,7 @@ namespace Tests
 			TapScreen(0.75f, 0.5f);	// exit
 			EngineHost.Run(1.1f);
 			Assert.Equal("Menu_Main", Application.loadedLevelName);
+			Assert.False(GlobalVariables.bGamePaused);	// the next level can pause again
 		}
 
 		[Fact]
@@ -276,6 +281,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AGridPositionMapsToItsCellIndexAndOnlyTheBoardIsInBounds()
+		{
+			Level(2);	// 6x6
+			Play();
+			GridManager grid = GridManager.instance;
+			Vector3 cell = grid.GetGridCellCenter(2, 1);
+			Assert.True(grid.IsInBounds(cell));
+			Assert.Equal(2 * 6 + 1, grid.GetGridIndex(cell));
+			Assert.Equal(5 * 6 + 5, grid.GetGridIndex(grid.GetGridCellCenter(5, 5)));
+			Assert.False(grid.IsInBounds(grid.GetGridCellCenter(6, 1)));
+			Assert.False(grid.IsInBounds(grid.GetGridCellCenter(-1, 1)));
+		}
+
+		[Fact]
+		public void AJoystickAnswersWhetherItsTextureHoldsATouch()
+		{
+			Harness.Fresh();
+			GameObject stick = new GameObject("Joystick");
+			stick.SetActive(false);
+			stick.AddComponent<GUITexture>();
+			Joystick joystick = stick.AddComponent<Joystick>();
+			joystick.btnDPad = new GameObject("btnDPad").AddComponent<QuadButton>();
+			stick.SetActive(true);
+			Assert.False(joystick.ContainsPosition(new Vector2(540, 960)));
+		}
+
+		[Fact]
 		public void AnEmptiedColumnClosesLeftNoPairLeftEndsTheLevelAndALossSavesNothingButRestartCostsALife()
 		{
 			Level(2, lives: 3);
@@ -312,6 +344,34 @@ namespace Tests
 			Assert.True(summary == null);	// reloaded
 			Assert.Equal(2, GlobalVariables.curLevel);
 			Assert.NotNull(Find<BriefingBox>());
+		}
+
+		[Fact]
+		public void AnArmedPowerUpOrMagicCandyClearsOnlyItsOwnPiecesAndDropsTheSelectedGroup()
+		{
+			Level(2);
+			Play();
+			PlayerProfile.PowerupsVCAmount = 1;
+			PlayerProfile.PowerupsMagicCandyAmount = 1;
+			PowerupsBox.instance.CheckPowerups();	// shows the two slots
+			Paint("ababab", "bababa", "ababab", "bababa", "ababab", "ggbaba");
+			Candy g0 = At(0, 0), g1 = At(0, 1);
+
+			Tap(g0);
+			Player.Program.TapObject("btnVerticalClear");
+			Tap(At(3, 4));
+			EngineHost.Run(1.5f);
+			Assert.Equal(750f, InGameGUIManager.instance.actualScore);	// the column's 6 pieces only
+			Assert.Equal(30, CandyManager.instance.GetRemainingCandy());
+
+			Tap(g0);
+			Player.Program.TapObject("btnMagicCandy");
+			Tap(At(5, 1));	// a lone piece
+			EngineHost.Run(1f);
+			Assert.Equal(29, CandyManager.instance.GetRemainingCandy());
+			Assert.Same(g0, At(0, 0));
+			Assert.Same(g1, At(0, 1));
+			Assert.False(g0.bSelected || g1.bSelected);
 		}
 
 		[Fact]
@@ -400,6 +460,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheSummaryMenuClosesWhileItIsTheCurrentMenu()
+		{
+			Level(2);
+			Play();
+			InGameGUIManager.instance.ShowSummaryMenu();
+			EngineHost.Run(1f);
+			Assert.Equal(EMenu.SummaryMenu, InGameMenuSystem.instance.currentMenu);
+			Find<InGameSummaryMenu>().Destroy();
+			EngineHost.Run(1f);
+			Assert.Null(Find<SummaryBox>());
+		}
+
+		[Fact]
 		public void PauseRestartSpendsALifeOnTheCurrentLevelIsFreeOnAReplayAndWithoutLivesShowsTheBox()
 		{
 			// (lives, highest unlocked level, lives after, reloaded) for level 3
@@ -415,6 +488,7 @@ namespace Tests
 				EngineHost.Run(1f);
 				Assert.Equal(c[3] == 1, grid == null);
 				Assert.Equal(c[3] == 0, Find<MessageBox>() != null);
+				Assert.Equal(c[3] == 0, GlobalVariables.bGamePaused);	// the reloaded level can pause again
 			}
 		}
 		#endregion
