@@ -2,16 +2,16 @@ using UnityEngine;
 public class AdunionIns
 {
     private AndroidJavaClass mAdUnionCls = null;
-    private static AdunionIns mInstrance = null;
+    private static AdunionIns mInstance = null;
     public static AdunionIns Instance
     {
         get
         {
-            if (mInstrance == null)
+            if (mInstance == null)
             {
-                mInstrance = new AdunionIns();
+                mInstance = new AdunionIns();
             }
-            return mInstrance;
+            return mInstance;
         }
     }
 
