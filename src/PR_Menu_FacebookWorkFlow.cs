@@ -214,7 +214,7 @@ public class PR_Menu_FacebookWorkFlow : PR_Object {
         if (PR_Facebook.prChallenge != null)
         {
             // The week count uses local time here, while the remaining time above uses UTC.
-            strChallengeWeeks = PR_Facebook.prChallenge.GetChallegeWeeks(DateTime.Now).ToString();
+            strChallengeWeeks = PR_Facebook.prChallenge.GetChallengeWeeks(DateTime.Now).ToString();
         }
         GUILayout.Label(strChallengeWeeks);
         GUILayout.EndHorizontal();
@@ -264,7 +264,7 @@ public class PR_Menu_FacebookWorkFlow : PR_Object {
     {
         Debug.Log("Sorted score list retrieved");
         // Assumes prChallenge is loaded; a null challenge throws here.
-        int currentChallengeWeeks = PR_Facebook.prChallenge.GetChallegeWeeks(DateTime.Now);
+        int currentChallengeWeeks = PR_Facebook.prChallenge.GetChallengeWeeks(DateTime.Now);
 
         sortedScoreList.Clear();
 
@@ -274,7 +274,7 @@ public class PR_Menu_FacebookWorkFlow : PR_Object {
             string strData = score.GamerName + " : " + score.ScoreData; 
 
             // here if the score updated case is for different week.. then discard the score
-            int updatedChallengeWeeks = PR_Facebook.prChallenge.GetChallegeWeeks(score.UpdatedAt);
+            int updatedChallengeWeeks = PR_Facebook.prChallenge.GetChallengeWeeks(score.UpdatedAt);
             if ( currentChallengeWeeks > updatedChallengeWeeks)
             {
                 score.ScoreData = 0;

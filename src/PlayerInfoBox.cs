@@ -288,7 +288,7 @@ public class PlayerInfoBox : PR_Object
 		
 		if(PR_Facebook.prChallenge != null)
 		{
-		    int challengeWeeks = PR_Facebook.prChallenge.GetChallegeWeeks(DateTime.Now); 			//Always tick the real time
+		    int challengeWeeks = PR_Facebook.prChallenge.GetChallengeWeeks(DateTime.Now); 			//Always tick the real time
 			DateTime endtime = PR_Facebook.prChallenge.StartedAt.AddDays((challengeWeeks+1) * 7);	//Add one for recording the end time
 			DateTime currentTime = DateTime.UtcNow;  
 		    

@@ -57,7 +57,7 @@ namespace NorlaNo
 				Get("challenge", data, CallbackChallengeInfo);
 		}
 		
-		public int GetChallegeWeeks(DateTime time)
+		public int GetChallengeWeeks(DateTime time)
 		{
 			TimeSpan ts = time - StartedAt; 
 			int result = (int)ts.TotalDays / 7;
@@ -65,7 +65,7 @@ namespace NorlaNo
 			return result;
 		}
 		
-		public int GetChallegeDays()
+		public int GetChallengeDays()
 		{
 			TimeSpan ts = DateTime.Now - StartedAt;
 			int result = (int)ts.TotalDays;

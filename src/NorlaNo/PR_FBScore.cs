@@ -103,8 +103,8 @@ namespace NorlaNo
 				return false;
 			}
 
-			int curDate = PR_Facebook.prChallenge.GetChallegeWeeks(DateTime.Now);
-			int updatedDate = PR_Facebook.prChallenge.GetChallegeWeeks(UpdatedAt);
+			int curDate = PR_Facebook.prChallenge.GetChallengeWeeks(DateTime.Now);
+			int updatedDate = PR_Facebook.prChallenge.GetChallengeWeeks(UpdatedAt);
 
 			if(curDate > updatedDate) {
 				return true;
