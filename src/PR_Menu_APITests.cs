@@ -108,7 +108,7 @@ public class PR_Menu_APITests : MonoBehaviour
 		windowGamer = GUILayout.Window(1, windowGamer, UpdateWindow_Gamer, "Gamer Data and scores");
 		windowScoreList = GUILayout.Window(2, windowScoreList, UpdateWindow_GlobalScoresList, "Global and facebook score lists");
 		windowRanking = GUILayout.Window(3, windowRanking, UpdateWindow_GlobalAndFacebookRanking, "Global and facebook Rankings");
-		windowNeighourhoodRanking = GUILayout.Window(4, windowNeighourhoodRanking, UpdateWindow_NeighourhoodRanking, "Neighbourhood Rankings and Challenges");
+		windowNeighbourhoodRanking = GUILayout.Window(4, windowNeighbourhoodRanking, UpdateWindow_NeighbourhoodRanking, "Neighbourhood Rankings and Challenges");
 		windowGamePrefs = GUILayout.Window(5, windowGamePrefs, UpdateWindow_GamePrefs, "GamePrefs");
 		windowCustomObject = GUILayout.Window(6, windowCustomObject, UpdateWindow_CustomObject, "Custom Object Field");
 		windowResults = GUILayout.Window(7, windowResults, UpdateWindow_Results, "API Call results");
@@ -404,9 +404,9 @@ public class PR_Menu_APITests : MonoBehaviour
 	}
 	
 	
-	Rect windowNeighourhoodRanking = new Rect(20, 295, 800, 50);	
+	Rect windowNeighbourhoodRanking = new Rect(20, 295, 800, 50);	
 	
-	void UpdateWindow_NeighourhoodRanking(int id) 
+	void UpdateWindow_NeighbourhoodRanking(int id) 
 	{
 		GUILayout.BeginHorizontal();
 		GUILayout.FlexibleSpace();
