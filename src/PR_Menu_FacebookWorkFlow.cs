@@ -271,14 +271,11 @@ public class PR_Menu_FacebookWorkFlow : PR_Object {
         PR_Config.Results += "\nFriend's score list";
         foreach (PR_FBScore score in scoreList)
         {
-            string strData = score.GamerName + " : " + score.ScoreData; 
-
             // here if the score updated case is for different week.. then discard the score
             int updatedChallengeWeeks = PR_Facebook.prChallenge.GetChallengeWeeks(score.UpdatedAt);
             if ( currentChallengeWeeks > updatedChallengeWeeks)
             {
                 score.ScoreData = 0;
-                strData = score.GamerName + " : " + score.ScoreData;
             }
 
             sortedScoreList.Add(score);

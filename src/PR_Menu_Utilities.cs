@@ -41,9 +41,7 @@ public class PR_Menu_Utilities : MonoBehaviour
             // -1 and Substring throws.
             int pos = strText.IndexOf("=");
             int secondPos = strText.IndexOf("&");
-            string token = strText.Substring(pos + 1, secondPos - pos - 1);
-
-            accessToken = token;
+            accessToken = strText.Substring(pos + 1, secondPos - pos - 1);
 
             Debug.Log("Access Token received");
         }

@@ -64,8 +64,7 @@ public class PR_Utility : MonoBehaviour
     {
 	    if (data[name] != null)
 	    {
-			string str = ((string)data[name]).Replace("&#x0040;", "@");			
-	    	return str;
+	    	return ((string)data[name]).Replace("&#x0040;", "@");
 		}
 	    
 	    UnityEngine.Debug.LogWarning("String : Cannot parse the value of " + name);
@@ -112,7 +111,7 @@ public class PR_Utility : MonoBehaviour
 		
 	    UnityEngine.Debug.LogWarning("Double : Cannot parse the value of " + name);
 	    
-	    return (double)0;
+	    return 0;
 	}
 	
 	public static DateTime ParseDate(Hashtable data, string name)

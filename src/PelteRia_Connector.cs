@@ -60,8 +60,6 @@ public class PelteRia_Connector : MonoBehaviour
 	
 	IEnumerator HttpASyncCall(PelteRia_HttpType type, string baseUrl, Hashtable data, Func<WWW, int> callbackFunction, bool bPlainUrl = false)
 	{
-		byte[] dummmy = new byte[1];
-		dummmy[0] = 0;
 		string url = baseUrl;
 		
 		if (!bPlainUrl)
@@ -87,8 +85,7 @@ public class PelteRia_Connector : MonoBehaviour
 	        {
 		        foreach(DictionaryEntry pair in data) 
 				{
-					string strVal = pair.Value.ToString();
-		            form.AddField(pair.Key.ToString(), strVal);
+		            form.AddField(pair.Key.ToString(), pair.Value.ToString());
 		        }
 	        }
 			

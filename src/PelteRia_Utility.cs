@@ -63,8 +63,7 @@ public class PelteRia_Utility : MonoBehaviour
     {
 	    if (data[name] != null)
 	    {
-			string str = ((string)data[name]).Replace("&#x0040;", "@");			
-	    	return str;
+	    	return ((string)data[name]).Replace("&#x0040;", "@");
 		}
 	    
 	    UnityEngine.Debug.LogWarning("String : Cannot parse the value of " + name);
@@ -113,7 +112,7 @@ public class PelteRia_Utility : MonoBehaviour
 		
 	    UnityEngine.Debug.LogWarning("Double : Cannot parse the value of " + name);
 	    
-	    return (double)0;
+	    return 0;
 	}
 	
 	public static bool ParseBool(Hashtable data, string name)

@@ -60,17 +60,13 @@ namespace NorlaNo
 		public int GetChallengeWeeks(DateTime time)
 		{
 			TimeSpan ts = time - StartedAt; 
-			int result = (int)ts.TotalDays / 7;
-			
-			return result;
+			return (int)ts.TotalDays / 7;
 		}
 		
 		public int GetChallengeDays()
 		{
 			TimeSpan ts = DateTime.Now - StartedAt;
-			int result = (int)ts.TotalDays;
-			
-			return result;
+			return (int)ts.TotalDays;
 		}
 		
 		/// <summary>
