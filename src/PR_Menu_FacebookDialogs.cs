@@ -41,14 +41,14 @@ public class PR_Menu_FacebookDialogs : PR_Object
 		
 		if (GUILayout.Button("Post Dialog Test", GUILayout.Height(btnHeight)))
 		{
-			string caption = "http://images.example/albums/game/GameLogo.png";
+			string picture = "http://images.example/albums/game/GameLogo.png";
 			
 			PlayRivals.FacebookPostDialog(
 				"100000001", 
 				"Dialog Test", "Dialog Caption", 
 				"This is a test post dialog message", 
 				"http://playrivals.com", 
-				caption, 
+				picture, 
 				strMessage);
 		}
 		

@@ -103,10 +103,10 @@ namespace NorlaNo
 				return false;
 			}
 
-			int curDate = PR_Facebook.prChallenge.GetChallengeWeeks(DateTime.Now);
-			int updatedDate = PR_Facebook.prChallenge.GetChallengeWeeks(UpdatedAt);
+			int curWeek = PR_Facebook.prChallenge.GetChallengeWeeks(DateTime.Now);
+			int updatedWeek = PR_Facebook.prChallenge.GetChallengeWeeks(UpdatedAt);
 
-			if(curDate > updatedDate) {
+			if(curWeek > updatedWeek) {
 				return true;
 			} else {
 				return false;
