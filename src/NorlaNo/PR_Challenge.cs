@@ -57,20 +57,16 @@ namespace NorlaNo
 				Get("challenge", data, CallbackChallengeInfo);
 		}
 		
-		public int GetChallegeWeeks(DateTime time)
+		public int GetChallengeWeeks(DateTime time)
 		{
 			TimeSpan ts = time - StartedAt; 
-			int result = (int)ts.TotalDays / 7;
-			
-			return result;
+			return (int)ts.TotalDays / 7;
 		}
 		
-		public int GetChallegeDays()
+		public int GetChallengeDays()
 		{
 			TimeSpan ts = DateTime.Now - StartedAt;
-			int result = (int)ts.TotalDays;
-			
-			return result;
+			return (int)ts.TotalDays;
 		}
 		
 		/// <summary>
