@@ -369,7 +369,7 @@ public class CandyManager : MonoBehaviour
         {
             // The ground is the lowest empty cell in the column, which is found only after every
             // cleared cell has been nulled.
-            int groundRowIndex = GetGroudRowIndex(objToMove.curColumn);
+            int groundRowIndex = GetGroundRowIndex(objToMove.curColumn);
             MoveRelatedCandiesToGround(groundRowIndex, objToMove.curRow, objToMove.curColumn);            
         }
 
@@ -519,7 +519,7 @@ public class CandyManager : MonoBehaviour
 	/// This returns 0 when the column is full. MoveRelatedCandiesToGround is only called for
 	/// columns that have just had a cell cleared.
 	/// </summary>
-	public int GetGroudRowIndex(int curColumn)
+	public int GetGroundRowIndex(int curColumn)
     {
         for ( int i = 0; i < numRows; i++)
         {

@@ -79,10 +79,10 @@ public class InGameGUIManager : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// newScore is a delta added to actualScore. curScore only catches up through the tween below.
+	/// scoreGained is a delta added to actualScore. curScore only catches up through the tween below.
 	/// </summary>
-	public void UpdateScore(float newScore){
-		actualScore += newScore;
+	public void UpdateScore(float scoreGained){
+		actualScore += scoreGained;
 		int remainingCandy = CandyManager.instance.GetRemainingCandy();
 		switch(GlobalVariables.gameLevel.gameType){
 			case GameType.TargetBlocks:

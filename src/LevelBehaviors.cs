@@ -41,7 +41,7 @@ public class LevelBehaviors : MonoBehaviour {
 	
 	//Amount remaining from the beginning of current level
 	public int BlocksLeft{get;set;}
-	public int MoveLeft{get;set;}
+	public int MovesLeft{get;set;}
 	public int ChocolatesLeft{get;set;}
 	public int JellyLeft{get;set;}
 	
@@ -95,14 +95,14 @@ public class LevelBehaviors : MonoBehaviour {
 		GlobalVariables.bGamePaused = false;
 		
 		gameType = level.gameType;
-		MoveLeft = (int)level.Moves;
+		MovesLeft = (int)level.Moves;
 		// BlocksLeft takes CandyToRemain, the same limit the TargetBlocks win check uses.
 		BlocksLeft = (int)level.CandyToRemain;
 		ChocolatesLeft = (int)level.NumChocolates;
 		JellyLeft = (int)level.NumJelly;		
 		
 		//Propagte amount to objectivebox
-		ObjectiveBox.instance.movesLeft = MoveLeft;
+		ObjectiveBox.instance.movesLeft = MovesLeft;
 		ObjectiveBox.instance.blocksLeft = BlocksLeft;
 		ObjectiveBox.instance.chocolatesLeft = ChocolatesLeft;
 		ObjectiveBox.instance.jellyLeft = JellyLeft;
@@ -166,20 +166,20 @@ public class LevelBehaviors : MonoBehaviour {
 				|| gameType == GameType.TargetChocolatesAndMoves
 				|| gameType == GameType.TargetJellyAndMoves){
 			
-			MoveLeft --;
+			MovesLeft --;
 			
-			ObjectiveBox.instance.movesLeft = MoveLeft;
+			ObjectiveBox.instance.movesLeft = MovesLeft;
 			
 			ObjectiveBox.instance.UpdateGUIScore();
 			
 			//If moves are less than 5
-			if(!AlertBox.instance.bShowed  && MoveLeft <= 5){
+			if(!AlertBox.instance.bShowed  && MovesLeft <= 5){
 				// Warns at 5 moves or fewer, once AlertBox.bShowed allows it.
 				AlertBox.instance.Show(Localisation.instance.GetText("ID_MovesLeft"));
 			}
 			
 			//Check if move reach zero
-			if(MoveLeft <= 0){
+			if(MovesLeft <= 0){
 				EndLevel();
 			}
 		}

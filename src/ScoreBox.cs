@@ -38,7 +38,7 @@ public class ScoreBox : MonoBehaviour {
 						14500,22000,28000,36000,48000,56500,66000,85000,104500};
 	
 	
-	public int numPoins{get;set;}
+	public int numPoints{get;set;}
 	public int numBlocks{get;set;}
 
 	// Use this for initialization

@@ -99,7 +99,7 @@ namespace Tests
 			int score = (n - 1) * 25 * n;
 			Assert.Equal(score, InGameGUIManager.instance.actualScore);
 			Assert.Equal(score, int.Parse(Text("Txt_Score")));
-			Assert.Equal(5, LevelBehaviors.instance.MoveLeft);
+			Assert.Equal(5, LevelBehaviors.instance.MovesLeft);
 			Assert.Equal("5", Text("Txt_Objective"));
 			Assert.Equal(36 - n, CandyManager.instance.GetRemainingCandy());
 			Assert.DoesNotContain(CandyManager.instance.candyArray.Cast<GameObject>(), o => o != null && group.Contains(o.GetComponent<Candy>()));
