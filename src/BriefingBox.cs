@@ -74,18 +74,18 @@ public class BriefingBox : MonoBehaviour
 			case GameType.TargetMove:       	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetMove"), info.TargetScore, info.Moves);       	break;
 			case GameType.TargetScore:       	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetScore"), info.TargetScore);       	break;
 			// Time is shown as minutes:seconds, e.g. 125 gives "2:05".
-			case GameType.TargetTime:       	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetTime"), info.TargetScore, string.Format("{0}:{1:00}", (int)(info.Time/60), info.Time %60));       	break;
+			case GameType.TargetTime:       	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetTime"), info.TargetScore, string.Format("{0}:{1:00}", info.Time/60, info.Time %60));       	break;
 			case GameType.TargetBlocks:       	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetBlocks"), info.TargetScore, info.CandyToRemain);      	break;
 			case GameType.TargetBlocksAndMoves:	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetBlocksAndMoves"), info.TargetScore, info.Moves, info.CandyToRemain);      	break;
-			case GameType.TargetBlocksAndTime:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetBlocksAndTime"), info.TargetScore, string.Format("{0}:{1:00}", (int)(info.Time/60), info.Time %60), info.CandyToRemain);      	break;
+			case GameType.TargetBlocksAndTime:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetBlocksAndTime"), info.TargetScore, string.Format("{0}:{1:00}", info.Time/60, info.Time %60), info.CandyToRemain);      	break;
 			case GameType.TargetChocolates:     objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetChocolates"), info.TargetScore, info.NumChocolates);    		break;
 			// Argument order differs between game types; each localised string must use
 			// placeholders matching the order passed here.
 			case GameType.TargetChocolatesAndMoves:	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetChocolatesAndMoves"), info.Moves, info.TargetScore);      	break;
-			case GameType.TargetChocolatesAndTime:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetChocolatesAndTime"), string.Format("{0}:{1:00}", (int)(info.Time/60), info.Time %60));  break;
+			case GameType.TargetChocolatesAndTime:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetChocolatesAndTime"), string.Format("{0}:{1:00}", info.Time/60, info.Time %60));  break;
 			case GameType.TargetJelly:   		objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJelly"), info.TargetScore, info.NumJelly);   		break;
 			case GameType.TargetJellyAndMoves:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJellyAndMoves"), info.Moves, info.TargetScore);      	break;
-			case GameType.TargetJellyAndTime:   objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJellyAndTime"), string.Format("{0}:{1:00}", (int)(info.Time/60), info.Time %60), info.TargetScore);      	break;
+			case GameType.TargetJellyAndTime:   objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJellyAndTime"), string.Format("{0}:{1:00}", info.Time/60, info.Time %60), info.TargetScore);      	break;
 		}
 
 		Txt_ScoreOneStar.text 	= info.TargetScore.ToString();
@@ -119,7 +119,7 @@ public class BriefingBox : MonoBehaviour
 		Txt_ScoreOneStar.Commit();
 		Txt_Coins.Commit();
 		
-		LoadFriendProfiles((int)info.ID);
+		LoadFriendProfiles(info.ID);
 	}
 	
 	void TestProfiles()

@@ -168,7 +168,7 @@ public class CandyManager : MonoBehaviour
 
     void SpawnChocolates()
     {
-        int totalChocolates = (int)gameLevel.NumChocolates;
+        int totalChocolates = gameLevel.NumChocolates;
 
         // These counts are assumed to be no larger than rows times columns, since rowList holds
         // exactly one entry per cell.
@@ -184,7 +184,7 @@ public class CandyManager : MonoBehaviour
 
     void SpawnJellies()
     {
-        int totalJelly = (int)gameLevel.NumJelly;
+        int totalJelly = gameLevel.NumJelly;
 
         for (int i = 0; i < totalJelly; i++)
         {

@@ -41,7 +41,7 @@ public class CandySpawner : ObjectsSpawner
 		// The argument is overwritten here: the candy count always comes from the current level's
 		// CandyTypes, not from the caller.
 		GameLevel info = GlobalVariables.gameLevel;
-		numTypes = (int)info.CandyTypes;
+		numTypes = info.CandyTypes;
 		
 		// Keeps the count in 3..6, so a level asking for 2 gets 3 kinds and one asking for 9 gets
 		// 6.

@@ -77,7 +77,7 @@ public class GridManager : MonoBehaviour
 		
 		// CandySpawner reads the candy count from the level itself, so this argument does not
 		// decide it.
-		CandySpawner.instance.Initialise ((int)GlobalVariables.gameLevel.CandyTypes);
+		CandySpawner.instance.Initialise (GlobalVariables.gameLevel.CandyTypes);
 		TopLayerBox.instance.Show();
 		
 	}
@@ -92,8 +92,8 @@ public class GridManager : MonoBehaviour
 		InGameGUIManager.instance.InitialiseGUIs (GlobalVariables.gameLevel);
 		LevelBehaviors.instance.InitialiseLevel (GlobalVariables.gameLevel);
 		
-		numOfRows = (int)GlobalVariables.gameLevel.Row;
-		numOfColumns = (int)GlobalVariables.gameLevel.Column;
+		numOfRows = GlobalVariables.gameLevel.Row;
+		numOfColumns = GlobalVariables.gameLevel.Column;
 		
 		// Centres boards smaller than 9x9: with 7 columns the grid shifts right by (9-7)*60 = 120,
 		// half of two cells.

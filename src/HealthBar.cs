@@ -18,12 +18,12 @@ public class HealthBar : UIComponent
 		// Lookups happen once in Awake, so the flags must be set before then. SetName needs
 		// bNameIncluded, or playerName is null.
 		if(bNameIncluded)
-			playerName = GameObject.Find("Text_Name") as GameObject;
+			playerName = GameObject.Find("Text_Name");
 		
 		if(bHealthTextIncluded)
-			healthText = GameObject.Find("Text_Health") as GameObject;
+			healthText = GameObject.Find("Text_Health");
 		
-		healthbar = GameObject.Find("Health") as GameObject;
+		healthbar = GameObject.Find("Health");
 	}
 	
 	void Update()

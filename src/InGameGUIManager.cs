@@ -46,8 +46,8 @@ public class InGameGUIManager : MonoBehaviour {
 		
 		//Position sides based on offset
 		Vector3 offsetPos = Utility.GetOffsetPos();
-		((Component)leftSideGUI).transform.position -= Utility.ScreenToWorldPoint(offsetPos);
-		((Component)rightSideGUI).transform.position += Utility.ScreenToWorldPoint(offsetPos);
+		leftSideGUI.position -= Utility.ScreenToWorldPoint(offsetPos);
+		rightSideGUI.position += Utility.ScreenToWorldPoint(offsetPos);
 		
 		//Scale middle GUI by offset
 		float ratio = Utility.GetScaleRatio();
@@ -103,7 +103,7 @@ public class InGameGUIManager : MonoBehaviour {
 		
 		
 		// Send messages to Score_MainText to play animation
-		((Component)Txt_Score).GetComponent<MyMonoBehaviors>().PlayOtherAnimation(OtherAnimType.Anim_MainScoreChanged,WrapMode.Once);
+		Txt_Score.GetComponent<MyMonoBehaviors>().PlayOtherAnimation(OtherAnimType.Anim_MainScoreChanged,WrapMode.Once);
 		
 		// Tweens the shown value from curScore to the new total over 0.5 s. iTween calls
 		// OnUpdatingScore by name on each step, so renaming that method stops the counter.

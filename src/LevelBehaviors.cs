@@ -95,11 +95,11 @@ public class LevelBehaviors : MonoBehaviour {
 		GlobalVariables.bGamePaused = false;
 		
 		gameType = level.gameType;
-		MovesLeft = (int)level.Moves;
+		MovesLeft = level.Moves;
 		// BlocksLeft takes CandyToRemain, the same limit the TargetBlocks win check uses.
-		BlocksLeft = (int)level.CandyToRemain;
-		ChocolatesLeft = (int)level.NumChocolates;
-		JellyLeft = (int)level.NumJelly;		
+		BlocksLeft = level.CandyToRemain;
+		ChocolatesLeft = level.NumChocolates;
+		JellyLeft = level.NumJelly;		
 		
 		//Propagte amount to objectivebox
 		ObjectiveBox.instance.movesLeft = MovesLeft;

@@ -102,7 +102,7 @@ public class Powerups : MonoBehaviour {
 			print("Selecting powerups : "+type);
 			
 			// -50 on z places the ring in front of the button.
-			Vector3 spawnPos = ((Component)this).transform.position+new Vector3(0,0,-50);
+			Vector3 spawnPos = transform.position+new Vector3(0,0,-50);
 			Transform spawnedParticle = PoolManager.Pools["ObjectPool"].Spawn(GameResources.Particle_EnergyRing.transform,spawnPos,Quaternion.identity);
 				
 			spawnedParticle.GetComponent<ParticleController>().StartEmitter(0);
@@ -129,7 +129,7 @@ public class Powerups : MonoBehaviour {
 		}
 		
 		PowerupsBox.instance.DeselectPowerups();
-		((Component)this).GetComponent<StoreItem>().UpdateAmount();
+		GetComponent<StoreItem>().UpdateAmount();
 		
 	}
 }

@@ -82,7 +82,7 @@ public class SummaryBox : MonoBehaviour
 		{
 			// CurLevel above curLevel means this level was already cleared, so a replay pays a
 			// flat 50 or 30 instead of a multiple of the level reward.
-			if ((int)PlayerProfile.CurLevel > GlobalVariables.curLevel)
+			if (PlayerProfile.CurLevel > GlobalVariables.curLevel)
 			{
 				//updating from old level, get more coins
 				if ( numStars > PlayerProfile.GetLevelStars(GlobalVariables.curLevel)) //if new star - you get extra
@@ -94,7 +94,7 @@ public class SummaryBox : MonoBehaviour
 			{
 				//this is a new high level
 				if (numStars == 3)
-					rewardCoins= (int)(gLvl.RewardCoins * 2);
+					rewardCoins= gLvl.RewardCoins * 2;
 				else if (numStars == 2)
 					rewardCoins= (int)(gLvl.RewardCoins * 1.5f);
 				else
@@ -126,7 +126,7 @@ public class SummaryBox : MonoBehaviour
 			PlayerProfile.SetLevelStars(GlobalVariables.curLevel,numStars);
 		
 		// Failed runs never set a best score even when their total is higher.
-		if ((int)(PlayerProfile.GetLevelScores(GlobalVariables.curLevel)) < (int)score && LevelBehaviors.bLevelWon) //ignore failed stage
+		if (PlayerProfile.GetLevelScores(GlobalVariables.curLevel) < (int)score && LevelBehaviors.bLevelWon) //ignore failed stage
 		{
 			Debug.Log("Highscore detected and now updating scores.");
 			PlayerProfile.SetLevelScores(GlobalVariables.curLevel,(int)score);
@@ -153,7 +153,7 @@ public class SummaryBox : MonoBehaviour
 			GlobalVariables.curLevel++;
 			btnContinue.Activate();
 			
-			if ((int)PlayerProfile.CurLevel < GlobalVariables.curLevel)
+			if (PlayerProfile.CurLevel < GlobalVariables.curLevel)
 			{
 				PlayerProfile.CurLevel = GlobalVariables.curLevel;
 				Debug.Log("Adding current level : " + PlayerProfile.CurLevel);
@@ -174,7 +174,7 @@ public class SummaryBox : MonoBehaviour
 	{
 		// Runs before curLevel and CurLevel are raised further down, so only a first clear of a new
 		// level shares, and not for the first two levels.
-		if (LevelBehaviors.bLevelWon && (int)PlayerProfile.CurLevel <= GlobalVariables.curLevel && GlobalVariables.curLevel >= 2 && NorlaNo.PlayRivals.IsSessionValid())
+		if (LevelBehaviors.bLevelWon && PlayerProfile.CurLevel <= GlobalVariables.curLevel && GlobalVariables.curLevel >= 2 && NorlaNo.PlayRivals.IsSessionValid())
 		{
 			print ("Sharing Story on facebook");
 			Hashtable props = new Hashtable();
