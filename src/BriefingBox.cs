@@ -107,7 +107,7 @@ public class BriefingBox : MonoBehaviour
 				SpawnPoint.x 	= SpawnPointLifes.position.x;
 			}
 			
-			GameObject heart = (GameObject) Instantiate(MenuResources.Icons[5], SpawnPoint, Quaternion.identity);
+			GameObject heart = (GameObject) Instantiate(MenuResources.Icons[(int)IconType.Icon_Life], SpawnPoint, Quaternion.identity);
 			heart.transform.localScale = new Vector3(0.27f, 0.27f, 0.27f);
 			heart.transform.parent = SpawnPointLifes;	
 			
@@ -220,12 +220,12 @@ public class BriefingBox : MonoBehaviour
 	{
 		// Coins are checked before deducting, so the balance never goes below zero through these
 		// purchases.
-		if (PlayerProfile.Coins >= CP_Utility.candyPrices[0])
+		if (PlayerProfile.Coins >= CP_Utility.candyPrices[(int)PowerupsType.HorizontalClear])
 		{
 			ShowParticleEffect(btnHorizontalClear.transform.position);
 			
 			PlayerProfile.PowerupsHCAmount ++;
-			PlayerProfile.Coins -= CP_Utility.candyPrices[0];
+			PlayerProfile.Coins -= CP_Utility.candyPrices[(int)PowerupsType.HorizontalClear];
 			UpdateCoins();
 			
 			btnHorizontalClear.GetComponent<StoreItem>().UpdateAmount();
@@ -237,12 +237,12 @@ public class BriefingBox : MonoBehaviour
 	void OnVerticalClear()
 	{
 
-		if (PlayerProfile.Coins >= CP_Utility.candyPrices[1])
+		if (PlayerProfile.Coins >= CP_Utility.candyPrices[(int)PowerupsType.VerticalClear])
 		{
 			ShowParticleEffect(btnVerticalClear.transform.position);
 			
 			PlayerProfile.PowerupsVCAmount ++;
-			PlayerProfile.Coins -= CP_Utility.candyPrices[1];
+			PlayerProfile.Coins -= CP_Utility.candyPrices[(int)PowerupsType.VerticalClear];
 			UpdateCoins();
 			
 			btnVerticalClear.GetComponent<StoreItem>().UpdateAmount();
@@ -253,12 +253,12 @@ public class BriefingBox : MonoBehaviour
 	
 	void OnMasterBomb()
 	{
-		if (PlayerProfile.Coins >= CP_Utility.candyPrices[3])
+		if (PlayerProfile.Coins >= CP_Utility.candyPrices[(int)PowerupsType.MasterBomb])
 		{
 			ShowParticleEffect(btnMasterBomb.transform.position);
 			
 			PlayerProfile.PowerupsMasterBombsAmount ++;
-			PlayerProfile.Coins -= CP_Utility.candyPrices[3];
+			PlayerProfile.Coins -= CP_Utility.candyPrices[(int)PowerupsType.MasterBomb];
 			UpdateCoins();
 			
 			btnMasterBomb.GetComponent<StoreItem>().UpdateAmount();
@@ -269,12 +269,12 @@ public class BriefingBox : MonoBehaviour
 	
 	void OnBomb()
 	{
-		if (PlayerProfile.Coins >= CP_Utility.candyPrices[2])
+		if (PlayerProfile.Coins >= CP_Utility.candyPrices[(int)PowerupsType.Bomb])
 		{
 			ShowParticleEffect(btnBomb.transform.position);
 			
 			PlayerProfile.PowerupsBombsAmount ++;
-			PlayerProfile.Coins -= CP_Utility.candyPrices[2];
+			PlayerProfile.Coins -= CP_Utility.candyPrices[(int)PowerupsType.Bomb];
 			UpdateCoins();
 			
 			btnBomb.GetComponent<StoreItem>().UpdateAmount();
@@ -285,12 +285,12 @@ public class BriefingBox : MonoBehaviour
 	
 	void OnMagicCandy()
 	{
-		if (PlayerProfile.Coins >= CP_Utility.candyPrices[4])
+		if (PlayerProfile.Coins >= CP_Utility.candyPrices[(int)PowerupsType.MagicCandy])
 		{
 			ShowParticleEffect(btnMagicCandy.transform.position);
 			
 			PlayerProfile.PowerupsMagicCandyAmount ++;
-			PlayerProfile.Coins -= CP_Utility.candyPrices[4];
+			PlayerProfile.Coins -= CP_Utility.candyPrices[(int)PowerupsType.MagicCandy];
 			UpdateCoins();
 			
 			btnMagicCandy.GetComponent<StoreItem>().UpdateAmount();

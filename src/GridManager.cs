@@ -40,7 +40,7 @@ public class GridManager : MonoBehaviour
 	GameObject[] obstacleList;
 	QuadBase objBriefingBox;
 	/// <summary>
-	/// 120 units per cell; the grid drawing code uses the same literal 120 for row spacing.
+	/// 120 units per cell; the grid drawing code uses it for row spacing too.
 	/// </summary>
 	float gridCellSize = 120f;
 	bool showGrid = true;
@@ -110,7 +110,7 @@ public class GridManager : MonoBehaviour
 		objBorder.transform.parent = Grid;
 		
 		// The top border sits 30 units above the last of numOfRows rows of 120.
-		borderPos = transform.position + new Vector3(0, 120f * numOfRows + 30f, 0f);
+		borderPos = transform.position + new Vector3(0, gridCellSize * numOfRows + 30f, 0f);
 		borderPos.x = 540f;
 		
 		objBorder = (GameObject)Instantiate (MenuResources.Border_HorizontalTop, borderPos, Quaternion.identity);
@@ -118,11 +118,11 @@ public class GridManager : MonoBehaviour
 		ObjectiveBox.instance.Position = borderPos;
 		
 		// Starts one row below, because the loop adds a row before placing each tile.
-		Vector3 gridPos = transform.position - new Vector3(0, 120f, 0f);
+		Vector3 gridPos = transform.position - new Vector3(0, gridCellSize, 0f);
 		gridPos.x = 0;
 		for (int row=0; row<numOfRows; row++)
 		{
-			gridPos += new Vector3(0, 120f, 0f);
+			gridPos += new Vector3(0, gridCellSize, 0f);
 			GameObject objToForm = null;
 			
 			if (row%2 == 0)

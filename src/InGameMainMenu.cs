@@ -146,7 +146,7 @@ public class InGameMainMenu : InGameMenu
         {
             // At five or more lives the refill timer is restarted from now before one is spent, so
             // the countdown begins at this restart.
-            if (PlayerProfile.Lifes >= 5)
+            if (PlayerProfile.Lifes >= PlayerProfile.MaxLifes)
             {
                 PlayerProfile.LifeStartTime = System.DateTime.UtcNow.ToString();
             }

@@ -221,7 +221,7 @@ public class SummaryBox : MonoBehaviour
 	void NextLevel()
 	{
 		// 60 is treated as the last level; past it the player goes back to the menu.
-		if (GlobalVariables.curLevel >= 60)
+		if (GlobalVariables.curLevel >= PlayerProfile.prefMaxLevel)
 		{
 			LoadMenu();
 		}
