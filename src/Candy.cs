@@ -398,7 +398,7 @@ public class Candy : MonoBehaviour
             CandyManager.instance.AddNeighbourhoodCandy(CandyManager.instance.candyArray[curRow - 1, curColumn]);
         }
 
-        // Bootom-Left
+        // Bottom-Left
         if (curRow - 1 >= 0 && curColumn - 1 >= 0 && CandyManager.instance.candyArray[curRow - 1, curColumn - 1] != null)
         {
             CandyManager.instance.AddNeighbourhoodCandy(CandyManager.instance.candyArray[curRow - 1, curColumn - 1]);
@@ -498,7 +498,7 @@ public class Candy : MonoBehaviour
 
     void OnClickedOnObject(TouchInfo touchInfo)
     {
-        // If the game is paused, we return the fuction
+        // If the game is paused, we return the function
         if (GlobalVariables.bGamePaused)
             return;
 

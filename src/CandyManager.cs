@@ -39,7 +39,7 @@ public class CandyManager : MonoBehaviour
     protected ArrayList columnClearedList;      // This is a temporary list used for each clearance
     protected GameLevel gameLevel;
 
-    protected List<RowCol> rowList;     // This is to store all the rows and column indexs
+    protected List<RowCol> rowList;     // This is to store all the rows and column indexes
 
     protected string cellRow = "8";
     protected string cellColumn = "8";
@@ -150,7 +150,7 @@ public class CandyManager : MonoBehaviour
         // Spawn chocolates randomly
         SpawnChocolates();
 
-        // Spwan Jelly randomly
+        // Spawn Jelly randomly
         SpawnJellies();
 
         // If this level is just a tutorial level
@@ -280,7 +280,7 @@ public class CandyManager : MonoBehaviour
          // wait before attempting to destroy
          yield return new WaitForSeconds(0);
 
-        // Destoy the Object in the candyManager
+        // Destroy the Object in the candyManager
         foreach (GameObject obj in neighbourhoodList)
         {
             // bDestroyed is set before the later passes, so falling and shifting skip these pieces

@@ -332,7 +332,7 @@ public class GridManager : MonoBehaviour
 			Debug.DrawLine(startPos, endPos, color);
 		}
 		
-		//Draw the vertial grid lines
+		//Draw the vertical grid lines
 		for(int i=0; i<numCols+1; i++)
 		{
 			Vector3 startPos=origin+i * cellSize * new Vector3(1, 0, 0);

@@ -45,7 +45,7 @@ public class Joystick : MonoBehaviour
         //-- Register the onReleased delegate function of the button
         btnDPad.AddEventListener("onReleased"); 
 
-        // Look for every other Joystick, and elegate touches with the ones touching it
+        // Look for every other Joystick, and delegate touches with the ones touching it
         otherJoysticks = FindObjectsOfType(typeof(Joystick)) as Joystick[];
     }
 

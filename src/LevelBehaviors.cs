@@ -101,7 +101,7 @@ public class LevelBehaviors : MonoBehaviour {
 		ChocolatesLeft = level.NumChocolates;
 		JellyLeft = level.NumJelly;		
 		
-		//Propagte amount to objectivebox
+		//Propagate amount to objectivebox
 		ObjectiveBox.instance.movesLeft = MovesLeft;
 		ObjectiveBox.instance.blocksLeft = BlocksLeft;
 		ObjectiveBox.instance.chocolatesLeft = ChocolatesLeft;

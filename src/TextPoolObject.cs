@@ -24,7 +24,7 @@ public class TextPoolObject : PoolObject {
 		
 		Invoke("DeSpawn",despawnTime);
 		
-		//Aniamte Alpha
+		//Animate Alpha
 		Hashtable args = new Hashtable();
 		args.Add("from",1f);
 		args.Add("to",0f);
