@@ -74,18 +74,18 @@ public class BriefingBox : MonoBehaviour
 			case GameType.TargetMove:       	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetMove"), info.TargetScore, info.Moves);       	break;
 			case GameType.TargetScore:       	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetScore"), info.TargetScore);       	break;
 			// Time is shown as minutes:seconds, e.g. 125 gives "2:05".
-			case GameType.TargetTime:       	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetTime"), info.TargetScore, string.Format("{0}:{1:00}", (int)(info.Time/60), info.Time %60));       	break;
+			case GameType.TargetTime:       	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetTime"), info.TargetScore, string.Format("{0}:{1:00}", info.Time/60, info.Time %60));       	break;
 			case GameType.TargetBlocks:       	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetBlocks"), info.TargetScore, info.CandyToRemain);      	break;
 			case GameType.TargetBlocksAndMoves:	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetBlocksAndMoves"), info.TargetScore, info.Moves, info.CandyToRemain);      	break;
-			case GameType.TargetBlocksAndTime:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetBlocksAndTime"), info.TargetScore, string.Format("{0}:{1:00}", (int)(info.Time/60), info.Time %60), info.CandyToRemain);      	break;
+			case GameType.TargetBlocksAndTime:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetBlocksAndTime"), info.TargetScore, string.Format("{0}:{1:00}", info.Time/60, info.Time %60), info.CandyToRemain);      	break;
 			case GameType.TargetChocolates:     objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetChocolates"), info.TargetScore, info.NumChocolates);    		break;
 			// Argument order differs between game types; each localised string must use
 			// placeholders matching the order passed here.
 			case GameType.TargetChocolatesAndMoves:	objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetChocolatesAndMoves"), info.Moves, info.TargetScore);      	break;
-			case GameType.TargetChocolatesAndTime:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetChocolatesAndTime"), string.Format("{0}:{1:00}", (int)(info.Time/60), info.Time %60));  break;
+			case GameType.TargetChocolatesAndTime:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetChocolatesAndTime"), string.Format("{0}:{1:00}", info.Time/60, info.Time %60));  break;
 			case GameType.TargetJelly:   		objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJelly"), info.TargetScore, info.NumJelly);   		break;
 			case GameType.TargetJellyAndMoves:  objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJellyAndMoves"), info.Moves, info.TargetScore);      	break;
-			case GameType.TargetJellyAndTime:   objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJellyAndTime"), string.Format("{0}:{1:00}", (int)(info.Time/60), info.Time %60), info.TargetScore);      	break;
+			case GameType.TargetJellyAndTime:   objectives 	= string.Format(Localisation.instance.GetText("ID_Objective_TargetJellyAndTime"), string.Format("{0}:{1:00}", info.Time/60, info.Time %60), info.TargetScore);      	break;
 		}
 
 		Txt_ScoreOneStar.text 	= info.TargetScore.ToString();
@@ -107,7 +107,7 @@ public class BriefingBox : MonoBehaviour
 				SpawnPoint.x 	= SpawnPointLifes.position.x;
 			}
 			
-			GameObject heart = (GameObject) Instantiate(MenuResources.Icons[5], SpawnPoint, Quaternion.identity);
+			GameObject heart = (GameObject) Instantiate(MenuResources.Icons[(int)IconType.Icon_Life], SpawnPoint, Quaternion.identity);
 			heart.transform.localScale = new Vector3(0.27f, 0.27f, 0.27f);
 			heart.transform.parent = SpawnPointLifes;	
 			
@@ -119,7 +119,7 @@ public class BriefingBox : MonoBehaviour
 		Txt_ScoreOneStar.Commit();
 		Txt_Coins.Commit();
 		
-		LoadFriendProfiles((int)info.ID);
+		LoadFriendProfiles(info.ID);
 	}
 	
 	void TestProfiles()
@@ -220,12 +220,12 @@ public class BriefingBox : MonoBehaviour
 	{
 		// Coins are checked before deducting, so the balance never goes below zero through these
 		// purchases.
-		if (PlayerProfile.Coins >= CP_Utility.candyPrices[0])
+		if (PlayerProfile.Coins >= CP_Utility.candyPrices[(int)PowerupsType.HorizontalClear])
 		{
 			ShowParticleEffect(btnHorizontalClear.transform.position);
 			
 			PlayerProfile.PowerupsHCAmount ++;
-			PlayerProfile.Coins -= CP_Utility.candyPrices[0];
+			PlayerProfile.Coins -= CP_Utility.candyPrices[(int)PowerupsType.HorizontalClear];
 			UpdateCoins();
 			
 			btnHorizontalClear.GetComponent<StoreItem>().UpdateAmount();
@@ -237,12 +237,12 @@ public class BriefingBox : MonoBehaviour
 	void OnVerticalClear()
 	{
 
-		if (PlayerProfile.Coins >= CP_Utility.candyPrices[1])
+		if (PlayerProfile.Coins >= CP_Utility.candyPrices[(int)PowerupsType.VerticalClear])
 		{
 			ShowParticleEffect(btnVerticalClear.transform.position);
 			
 			PlayerProfile.PowerupsVCAmount ++;
-			PlayerProfile.Coins -= CP_Utility.candyPrices[1];
+			PlayerProfile.Coins -= CP_Utility.candyPrices[(int)PowerupsType.VerticalClear];
 			UpdateCoins();
 			
 			btnVerticalClear.GetComponent<StoreItem>().UpdateAmount();
@@ -253,12 +253,12 @@ public class BriefingBox : MonoBehaviour
 	
 	void OnMasterBomb()
 	{
-		if (PlayerProfile.Coins >= CP_Utility.candyPrices[3])
+		if (PlayerProfile.Coins >= CP_Utility.candyPrices[(int)PowerupsType.MasterBomb])
 		{
 			ShowParticleEffect(btnMasterBomb.transform.position);
 			
 			PlayerProfile.PowerupsMasterBombsAmount ++;
-			PlayerProfile.Coins -= CP_Utility.candyPrices[3];
+			PlayerProfile.Coins -= CP_Utility.candyPrices[(int)PowerupsType.MasterBomb];
 			UpdateCoins();
 			
 			btnMasterBomb.GetComponent<StoreItem>().UpdateAmount();
@@ -269,12 +269,12 @@ public class BriefingBox : MonoBehaviour
 	
 	void OnBomb()
 	{
-		if (PlayerProfile.Coins >= CP_Utility.candyPrices[2])
+		if (PlayerProfile.Coins >= CP_Utility.candyPrices[(int)PowerupsType.Bomb])
 		{
 			ShowParticleEffect(btnBomb.transform.position);
 			
 			PlayerProfile.PowerupsBombsAmount ++;
-			PlayerProfile.Coins -= CP_Utility.candyPrices[2];
+			PlayerProfile.Coins -= CP_Utility.candyPrices[(int)PowerupsType.Bomb];
 			UpdateCoins();
 			
 			btnBomb.GetComponent<StoreItem>().UpdateAmount();
@@ -285,12 +285,12 @@ public class BriefingBox : MonoBehaviour
 	
 	void OnMagicCandy()
 	{
-		if (PlayerProfile.Coins >= CP_Utility.candyPrices[4])
+		if (PlayerProfile.Coins >= CP_Utility.candyPrices[(int)PowerupsType.MagicCandy])
 		{
 			ShowParticleEffect(btnMagicCandy.transform.position);
 			
 			PlayerProfile.PowerupsMagicCandyAmount ++;
-			PlayerProfile.Coins -= CP_Utility.candyPrices[4];
+			PlayerProfile.Coins -= CP_Utility.candyPrices[(int)PowerupsType.MagicCandy];
 			UpdateCoins();
 			
 			btnMagicCandy.GetComponent<StoreItem>().UpdateAmount();

@@ -39,7 +39,7 @@ public class CandyManager : MonoBehaviour
     protected ArrayList columnClearedList;      // This is a temporary list used for each clearance
     protected GameLevel gameLevel;
 
-    protected List<RowCol> rowList;     // This is to store all the rows and column indexs
+    protected List<RowCol> rowList;     // This is to store all the rows and column indexes
 
     protected string cellRow = "8";
     protected string cellColumn = "8";
@@ -150,7 +150,7 @@ public class CandyManager : MonoBehaviour
         // Spawn chocolates randomly
         SpawnChocolates();
 
-        // Spwan Jelly randomly
+        // Spawn Jelly randomly
         SpawnJellies();
 
         // If this level is just a tutorial level
@@ -168,7 +168,7 @@ public class CandyManager : MonoBehaviour
 
     void SpawnChocolates()
     {
-        int totalChocolates = (int)gameLevel.NumChocolates;
+        int totalChocolates = gameLevel.NumChocolates;
 
         // These counts are assumed to be no larger than rows times columns, since rowList holds
         // exactly one entry per cell.
@@ -184,7 +184,7 @@ public class CandyManager : MonoBehaviour
 
     void SpawnJellies()
     {
-        int totalJelly = (int)gameLevel.NumJelly;
+        int totalJelly = gameLevel.NumJelly;
 
         for (int i = 0; i < totalJelly; i++)
         {
@@ -280,7 +280,7 @@ public class CandyManager : MonoBehaviour
          // wait before attempting to destroy
          yield return new WaitForSeconds(0);
 
-        // Destoy the Object in the candyManager
+        // Destroy the Object in the candyManager
         foreach (GameObject obj in neighbourhoodList)
         {
             // bDestroyed is set before the later passes, so falling and shifting skip these pieces
@@ -369,7 +369,7 @@ public class CandyManager : MonoBehaviour
         {
             // The ground is the lowest empty cell in the column, which is found only after every
             // cleared cell has been nulled.
-            int groundRowIndex = GetGroudRowIndex(objToMove.curColumn);
+            int groundRowIndex = GetGroundRowIndex(objToMove.curColumn);
             MoveRelatedCandiesToGround(groundRowIndex, objToMove.curRow, objToMove.curColumn);            
         }
 
@@ -519,7 +519,7 @@ public class CandyManager : MonoBehaviour
 	/// This returns 0 when the column is full. MoveRelatedCandiesToGround is only called for
 	/// columns that have just had a cell cleared.
 	/// </summary>
-	public int GetGroudRowIndex(int curColumn)
+	public int GetGroundRowIndex(int curColumn)
     {
         for ( int i = 0; i < numRows; i++)
         {

@@ -40,7 +40,7 @@ public class GridManager : MonoBehaviour
 	GameObject[] obstacleList;
 	QuadBase objBriefingBox;
 	/// <summary>
-	/// 120 units per cell; the grid drawing code uses the same literal 120 for row spacing.
+	/// 120 units per cell; the grid drawing code uses it for row spacing too.
 	/// </summary>
 	float gridCellSize = 120f;
 	bool showGrid = true;
@@ -77,7 +77,7 @@ public class GridManager : MonoBehaviour
 		
 		// CandySpawner reads the candy count from the level itself, so this argument does not
 		// decide it.
-		CandySpawner.instance.Initialise ((int)GlobalVariables.gameLevel.CandyTypes);
+		CandySpawner.instance.Initialise (GlobalVariables.gameLevel.CandyTypes);
 		TopLayerBox.instance.Show();
 		
 	}
@@ -92,8 +92,8 @@ public class GridManager : MonoBehaviour
 		InGameGUIManager.instance.InitialiseGUIs (GlobalVariables.gameLevel);
 		LevelBehaviors.instance.InitialiseLevel (GlobalVariables.gameLevel);
 		
-		numOfRows = (int)GlobalVariables.gameLevel.Row;
-		numOfColumns = (int)GlobalVariables.gameLevel.Column;
+		numOfRows = GlobalVariables.gameLevel.Row;
+		numOfColumns = GlobalVariables.gameLevel.Column;
 		
 		// Centres boards smaller than 9x9: with 7 columns the grid shifts right by (9-7)*60 = 120,
 		// half of two cells.
@@ -110,7 +110,7 @@ public class GridManager : MonoBehaviour
 		objBorder.transform.parent = Grid;
 		
 		// The top border sits 30 units above the last of numOfRows rows of 120.
-		borderPos = transform.position + new Vector3(0, 120f * numOfRows + 30f, 0f);
+		borderPos = transform.position + new Vector3(0, gridCellSize * numOfRows + 30f, 0f);
 		borderPos.x = 540f;
 		
 		objBorder = (GameObject)Instantiate (MenuResources.Border_HorizontalTop, borderPos, Quaternion.identity);
@@ -118,11 +118,11 @@ public class GridManager : MonoBehaviour
 		ObjectiveBox.instance.Position = borderPos;
 		
 		// Starts one row below, because the loop adds a row before placing each tile.
-		Vector3 gridPos = transform.position - new Vector3(0, 120f, 0f);
+		Vector3 gridPos = transform.position - new Vector3(0, gridCellSize, 0f);
 		gridPos.x = 0;
 		for (int row=0; row<numOfRows; row++)
 		{
-			gridPos += new Vector3(0, 120f, 0f);
+			gridPos += new Vector3(0, gridCellSize, 0f);
 			GameObject objToForm = null;
 			
 			if (row%2 == 0)
@@ -332,7 +332,7 @@ public class GridManager : MonoBehaviour
 			Debug.DrawLine(startPos, endPos, color);
 		}
 		
-		//Draw the vertial grid lines
+		//Draw the vertical grid lines
 		for(int i=0; i<numCols+1; i++)
 		{
 			Vector3 startPos=origin+i * cellSize * new Vector3(1, 0, 0);
