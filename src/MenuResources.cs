@@ -289,7 +289,7 @@ public class MenuResources : MonoBehaviour
         // This must equal the number of IconType values, and those values must run from 0 with no
         // gaps. If there are more values, the later icons are never loaded. If there are fewer,
         // ToString() yields a bare number such as "17", the load fails and that number is logged.
-        int enumlength = 17;
+        int enumlength = (int)IconType.Max;
         Icons = new GameObject[enumlength];
         for (int i = 0; i < enumlength; i++)
         {

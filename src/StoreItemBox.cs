@@ -27,7 +27,7 @@ public partial class StoreItemBox : MonoBehaviour
 }
 #endregion
 
-#region GameControler
+#region GameController
 public partial class StoreItemBox : MonoBehaviour
 {
 	/// <summary>
@@ -83,27 +83,27 @@ public partial class StoreItemBox : MonoBehaviour
 		{
 			case PowerupsType.Bomb:
 				strDesc = Localisation.instance.GetText("ID_Desc_Bomb");
-				toSpawn = MenuResources.Icons[14];
+				toSpawn = MenuResources.Icons[(int)IconType.Icon_Bomb];
 				break;
 				
 			case PowerupsType.HorizontalClear:
 				strDesc = Localisation.instance.GetText("ID_Desc_HorizontalClear");
-				toSpawn = MenuResources.Icons[12];
+				toSpawn = MenuResources.Icons[(int)IconType.Icon_HorizontalClear];
 				break;
 				
 			case PowerupsType.MagicCandy:
 				strDesc = Localisation.instance.GetText("ID_Desc_MagicCandy");
-				toSpawn = MenuResources.Icons[16];
+				toSpawn = MenuResources.Icons[(int)IconType.Icon_MagicCandy];
 				break;
 				
 			case PowerupsType.MasterBomb:
 				strDesc = Localisation.instance.GetText("ID_Desc_MasterBomb");
-				toSpawn = MenuResources.Icons[15];
+				toSpawn = MenuResources.Icons[(int)IconType.Icon_MasterBomb];
 				break;
 				
 			case PowerupsType.VerticalClear:
 				strDesc = Localisation.instance.GetText("ID_Desc_VerticalClear");
-				toSpawn = MenuResources.Icons[13];
+				toSpawn = MenuResources.Icons[(int)IconType.Icon_VerticalClear];
 				break;
 		}
 		
