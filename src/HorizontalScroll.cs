@@ -10,8 +10,8 @@ public class HorizontalScroll : MonoBehaviour
 	
 	public bool bCanUpdate { get; set; }
 
-	float lastYPos, targetYPos;
-	float offsetYPos;
+	float lastXPos, targetXPos;
+	float offsetXPos;
 
 	public float lerpSpeed = 1.0f;	
 	public float mobileClamp = 0.15f;
@@ -123,13 +123,13 @@ public class HorizontalScroll : MonoBehaviour
 	public void OnClicked(TouchInfo touch)
 	{
 		deltaPos = Vector2.zero;
-		lastYPos = touch.touchPos.x;
+		lastXPos = touch.touchPos.x;
 	}
 	
 	public void OnMoved(Vector2 pos)
 	{
 		deltaPos = pos;
-		offsetYPos = pos.x + lastYPos;	
+		offsetXPos = pos.x + lastXPos;	
 	}
 
 	public void OnEnded(TouchInfo touch)

@@ -126,10 +126,10 @@ public class LevelSelectionBox : MonoBehaviour
                 return;
             }
             speed = Vector3.Lerp(speed, Vector3.zero, Time.deltaTime * 1f);
-            float val = speed.x * transSpeed;
-            if (Mathf.Abs(val) <= 1f)
+            float moveX = speed.x * transSpeed;
+            if (Mathf.Abs(moveX) <= 1f)
             {
-                val = 0;
+                moveX = 0;
             }
             if (transform.position.x > maxPos.x)
             {
@@ -141,9 +141,9 @@ public class LevelSelectionBox : MonoBehaviour
             }
             else
             {
-                Vector3 val2 = transform.position;
-                val2.x += val;
-                transform.position = val2;
+                Vector3 tmpPos = transform.position;
+                tmpPos.x += moveX;
+                transform.position = tmpPos;
             }
         }
 
@@ -181,10 +181,10 @@ public class LevelSelectionBox : MonoBehaviour
             speed = Vector3.Lerp(speed, Vector3.zero, Time.deltaTime * 5f);
             // Residual motion of 1 unit or less per frame is dropped. For example, speed.x 6 at dt
             // 0.016 gives 0.96, which becomes 0, so drift stops.
-            float val = speed.x * transSpeed * Time.deltaTime;
-            if (Mathf.Abs(val) <= 1f)
+            float moveX = speed.x * transSpeed * Time.deltaTime;
+            if (Mathf.Abs(moveX) <= 1f)
             {
-                val = 0;
+                moveX = 0;
             }
             if (transform.position.x > maxPos.x)
             {
@@ -196,9 +196,9 @@ public class LevelSelectionBox : MonoBehaviour
             }
             else
             {
-                Vector3 val2 = transform.position;
-                val2.x += val;
-                transform.position = val2;
+                Vector3 tmpPos = transform.position;
+                tmpPos.x += moveX;
+                transform.position = tmpPos;
             }
         }
 
