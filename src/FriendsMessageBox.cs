@@ -111,37 +111,37 @@ public class FriendsMessageBox : MonoBehaviour
 			// kept.
 			this.requestsList.Clear();
 
-			Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(www.text);
-			ArrayList arrayList = (ArrayList)hashtable["data"];
+			Hashtable response = (Hashtable)MiniJSON.jsonDecode(www.text);
+			ArrayList data = (ArrayList)response["data"];
 
 			Vector3 position = this.Spawnpoints.position;
 
 			// Converts a fixed screen offset into a world-space step that spaces the items one
 			// below another.
-			Vector3 position2 = Utility.ScreenToWorldPoint(new Vector3(0f, 0.12f, 0f));
+			Vector3 offset = Utility.ScreenToWorldPoint(new Vector3(0f, 0.12f, 0f));
 
-			int num = 0;
+			int count = 0;
 
-			foreach (Hashtable item in arrayList)
+			foreach (Hashtable item in data)
 			{
-				PR_FacebookRequest pR_FacebookRequest = new PR_FacebookRequest();
-				pR_FacebookRequest.SetData(item);
+				PR_FacebookRequest request = new PR_FacebookRequest();
+				request.SetData(item);
 				// Only requests whose message mentions asking for or sending a life are listed;
 				// other requests are skipped and not counted.
-				if (pR_FacebookRequest.message.Contains("Asking Life") || pR_FacebookRequest.message.Contains("Sending Life"))
+				if (request.message.Contains("Asking Life") || request.message.Contains("Sending Life"))
 				{
-					GameObject gameObject = (GameObject)Instantiate(MenuResources.FBRequestItem, position, Quaternion.identity);
-					gameObject.GetComponent<FBRequestItem>().Initialise(pR_FacebookRequest);
-					gameObject.transform.parent = this.Spawnpoints;
-					position += position2;
-					this.requestsList.Add(pR_FacebookRequest);
-					num++;
+					GameObject obj = (GameObject)Instantiate(MenuResources.FBRequestItem, position, Quaternion.identity);
+					obj.GetComponent<FBRequestItem>().Initialise(request);
+					obj.transform.parent = this.Spawnpoints;
+					position += offset;
+					this.requestsList.Add(request);
+					count++;
 				}
 			}
 
-			// With an empty data array or no matching request, num stays 0 and the notice is
+			// With an empty data array or no matching request, count stays 0 and the notice is
 			// shown.
-			if (num <= 0)
+			if (count <= 0)
 			{
 				Txt_NewMessage.text = "No New Messages";
 			}

@@ -90,7 +90,7 @@ public class MoreGamesBox : MonoBehaviour
             bCached = true;
             ArrayList json_list = (ArrayList)(MiniJSON.jsonDecode(www.text));
 
-            Vector3 spwnpoint = SpawnPoint.position;
+            Vector3 spawnPos = SpawnPoint.position;
             Vector3 offset = Utility.ScreenToWorldPoint(new Vector3(0f, 0.15f, 0f));
 
             // Each element is cast to Hashtable, so a non-object element throws here.
@@ -103,10 +103,10 @@ public class MoreGamesBox : MonoBehaviour
                 // previous one.
                 if (app.StoreURL != string.Empty)
                 {
-                    GameObject obj = (GameObject)Instantiate(MenuResources.MoreGamesItem, spwnpoint, Quaternion.identity);
+                    GameObject obj = (GameObject)Instantiate(MenuResources.MoreGamesItem, spawnPos, Quaternion.identity);
                     obj.GetComponent<MoreGameItem>().Initialise(app);
                     obj.transform.parent = SpawnPoint;
-                    spwnpoint += offset;
+                    spawnPos += offset;
                     pelteRiaItemsList.Add(app);
                 }
 

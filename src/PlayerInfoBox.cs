@@ -415,12 +415,12 @@ public class PlayerInfoBox : PR_Object
 				foreach(Hashtable request in resultObject)
 				{
 					
-					PR_FacebookRequest frq = new PR_FacebookRequest();
-					frq.SetData(request);
+					PR_FacebookRequest fbRequest = new PR_FacebookRequest();
+					fbRequest.SetData(request);
 					
 					// Only life requests, matched by message text, open the box automatically;
 					// other requests only add to the count.
-					if(frq.message.Contains("Asking Life")  || frq.message.Contains("Sending Life"))
+					if(fbRequest.message.Contains("Asking Life")  || fbRequest.message.Contains("Sending Life"))
 					{
 						lifeReqCount++;
 					}	
