@@ -75,9 +75,9 @@ public class Localisation : MonoBehaviour
 		SetupLanguage(LanguageConfig_Tips);
 	}
 	
-	private void SetupLanguage(TextAsset type){
+	private void SetupLanguage(TextAsset config){
 		// An unassigned table is skipped with a warning.
-		if(type == null){
+		if(config == null){
 			Debug.LogWarning("TextAsset Doesn't exist");
 			return;
 		}
@@ -85,7 +85,7 @@ public class Localisation : MonoBehaviour
 		ArrayList stringsToLoad = new ArrayList();
 		// Each file must be a JSON array of objects, because every element is cast to Hashtable
 		// below.
-		stringsToLoad =  MiniJSON.jsonDecode(((TextAsset)(type)).text) as ArrayList;
+		stringsToLoad =  MiniJSON.jsonDecode(config.text) as ArrayList;
 		
 		foreach(Hashtable stringData in stringsToLoad){
 			LanguageText newString = new LanguageText();
@@ -98,11 +98,11 @@ public class Localisation : MonoBehaviour
 	{
 		LanguageText textData = null;
 		// "Error" is returned for a null map, an unknown ID, or a language with no case below.
-		string error = "Error";
+		string text = "Error";
 		
 		if(stringIDMap == null){
 			Debug.LogWarning("StringID Map is null");
-			return error;
+			return text;
 		}
 		
 		if(stringIDMap.ContainsKey(key)){
@@ -110,20 +110,20 @@ public class Localisation : MonoBehaviour
 			
 		}else{
 			Debug.LogWarning(string.Format("ID with {0} currently not existed in the list",key));
-			return error;
+			return text;
 		}
 		if(textData == null){
 			Debug.LogWarning(string.Format("ID with {0} currently not existed in the list",key));
-			return error;
+			return text;
 		}
 		
 		switch(Language){
-			case ELanguage.ELang_English: error = textData.English; break;
-			case ELanguage.ELang_Myanmar: error = textData.Myanmar; break;
-			case ELanguage.ELang_China: error = textData.Chinese; break;
+			case ELanguage.ELang_English: text = textData.English; break;
+			case ELanguage.ELang_Myanmar: text = textData.Myanmar; break;
+			case ELanguage.ELang_China: text = textData.Chinese; break;
 		}
 		
-		return error;
+		return text;
 	}
 	
 }

@@ -20,7 +20,7 @@ public class PlayerInfoBox : PR_Object
 	/// <summary>
 	/// One life is added every 5 minutes.
 	/// </summary>
-	double lifePerMinutes = 5;	//Life increases in minutes
+	double minutesPerLife = 5;	//Life increases in minutes
 	
 	GameObject objMessageBox;
 	
@@ -109,19 +109,19 @@ public class PlayerInfoBox : PR_Object
 			TimeSpan diff = DateTime.UtcNow  - oldTime;
 			
 			// Offline refill: 17 minutes since LifeStartTime with a 5-minute rate gives 3 lives.
-			int lifeToAdd = (int)(diff.TotalMinutes / lifePerMinutes);
+			int lifeToAdd = (int)(diff.TotalMinutes / minutesPerLife);
 			print ("Times passed from the last time ---- " + diff.Minutes + " : " + diff.Seconds);
 			print ("Life to add : " + lifeToAdd);
 			
 			// diff.Minutes is only the minutes part (0 to 59), so this remainder ignores whole
 			// hours.
-			int minutesPassed = diff.Minutes % (int)lifePerMinutes;
+			int minutesPassed = diff.Minutes % (int)minutesPerLife;
 			int secondsPassed = diff.Seconds;
 			
 			print (string.Format("Minutes Passed ---- {0} : {1}",minutesPassed,secondsPassed));
 			
 			// Example: 17 min 20 s elapsed leaves (5 - 2) * 60 - 20 = 160 s to the next life.
-			secondsLeftToAdd = ((int)lifePerMinutes - minutesPassed) * 60 - secondsPassed ; 
+			secondsLeftToAdd = ((int)minutesPerLife - minutesPassed) * 60 - secondsPassed ; 
 			print (string.Format("Seconds Timer---- {0}",secondsLeftToAdd));
 			
 			if(lifeToAdd > 0)
@@ -130,7 +130,7 @@ public class PlayerInfoBox : PR_Object
 				PlayerProfile.Lifes = Mathf.Clamp(PlayerProfile.Lifes,0,PlayerProfile.MaxLifes);
 				// The start moves on by the whole periods added, so the part of a period already
 				// elapsed is carried over.
-				PlayerProfile.LifeStartTime = oldTime.AddMinutes(lifeToAdd * lifePerMinutes).ToString();
+				PlayerProfile.LifeStartTime = oldTime.AddMinutes(lifeToAdd * minutesPerLife).ToString();
 			}
 			
 			// The countdown runs even when lives were just filled; Update stops it once Lifes
@@ -184,7 +184,7 @@ public class PlayerInfoBox : PR_Object
 				txtLife.text = PlayerProfile.Lifes.ToString();
 				txtLife.Commit();
 				// The next life is a full period away, measured from this frame.
-				secondsLeftToAdd = (int)lifePerMinutes * 60;
+				secondsLeftToAdd = (int)minutesPerLife * 60;
 			}
 		}
 	}

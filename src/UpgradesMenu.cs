@@ -8,7 +8,7 @@ public class UpgradesMenu : Menu
 {
     private QuadButton backButton;
     
-    private QuadBase StoreBox;
+    private QuadBase UpgradesBox;
     private QuadBase Back_ButtonSmall;
 
     public UpgradesMenu()
@@ -24,7 +24,7 @@ public class UpgradesMenu : Menu
 
         // Moves horizontally from x 1.4 to x 0.5 with an ease-out, so it settles gently instead of
         // bouncing.
-        StoreBox=UIManager.instance.CreateBaseObject(TransitionType.Movement, MenuResources.UpgradesBox,
+        UpgradesBox=UIManager.instance.CreateBaseObject(TransitionType.Movement, MenuResources.UpgradesBox,
                                     new Vector3(1.4f, 0.5f, -3.0f),
                                     new Vector3(0.5f, 0.5f, -3.0f),
                                     iTween.EaseType.easeOutQuart,
@@ -59,10 +59,10 @@ public class UpgradesMenu : Menu
         if (bActive && MenuSystem.instance.currentMenu == EMenu.UpgradesMenu)
         {
             // Switches to an ease-in for the outro.
-            StoreBox.EaseType = iTween.EaseType.easeInQuart;
+            UpgradesBox.EaseType = iTween.EaseType.easeInQuart;
             backButton.EaseType = iTween.EaseType.easeInQuart;
 
-            StoreBox.Destroy();
+            UpgradesBox.Destroy();
             backButton.Destroy();
         }
     }
@@ -78,7 +78,7 @@ public class UpgradesMenu : Menu
             Destroy(Back_ButtonSmall.gameObject);
         }
         
-        Destroy(StoreBox.gameObject);
+        Destroy(UpgradesBox.gameObject);
         Destroy(backButton.gameObject);
     }
 
