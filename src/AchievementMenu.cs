@@ -25,7 +25,6 @@ public class AchievementMenu : Menu
                                                                  0);
 
 
-        Vector3 offsetPos = Utility.GetOffsetPos();
     }
 
     void Update()
