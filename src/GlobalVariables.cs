@@ -37,7 +37,7 @@ public class GlobalVariables : MonoBehaviour
 	public static int lastLevelGroup = 0;
 	
 	/// <summary>
-	/// Useful for signalling the transition between two menues
+	/// Useful for signalling the transition between two menus
 	/// </summary>
 	public static float transitionTime = 0.5f;		// use this for tweens and delays, etc
 	

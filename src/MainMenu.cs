@@ -44,7 +44,7 @@ public class MainMenu : Menu
 	/// </summary>
 	public override void Initialise()
 	{
-		// reset varaibles
+		// reset variables
 		bActive = false;
 		bOptionsShow = false;
 		GlobalVariables.lastMenu = EMenu.MainMenu;
@@ -335,8 +335,7 @@ public class MainMenu : Menu
 			
 				CP_Utility.FriendsScoresArrayList.Clear();
 			
-			string strLogin = Localisation.instance.GetText("ID_Login");
-			btnFBLogin.Text = strLogin;	
+			btnFBLogin.Text = Localisation.instance.GetText("ID_Login");	
 		}		
 		else
 		{

@@ -177,7 +177,7 @@ public class PlayerInfoBox : PR_Object
 			}
 			
 			if(secondsLeftToAdd <= 0)	//Add one at at a time as it can give wrong result if the device is set to the future
-			{								//Or in the pase to test something so don;t compare the exact time
+			{								//Or in the past to test something so don't compare the exact time
 				PlayerProfile.Lifes += 1;
 				PlayerProfile.LifeStartTime = DateTime.UtcNow.ToString();
 				PlayerProfile.Lifes = Mathf.Clamp(PlayerProfile.Lifes,0,PlayerProfile.MaxLifes);
