@@ -50,7 +50,7 @@ public class DailyRewardsBox : MonoBehaviour
 		print("Daily rewards Days : " + PlayerProfile.CurDay);
 
 		//all daily rewards already claimed
-		if (PlayerProfile.CurDay >=5)
+		if (PlayerProfile.CurDay >=rewards.Length)
 			return;
 
 		//get lastlife for for days

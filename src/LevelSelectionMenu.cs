@@ -139,7 +139,7 @@ public class LevelSelectionMenu : Menu
 			
 			// With five or more lives the regeneration timer is restarted from now before the life
 			// is taken, so the refill countdown begins at the first spend.
-			if(PlayerProfile.Lifes >= 5)
+			if(PlayerProfile.Lifes >= PlayerProfile.MaxLifes)
 				PlayerProfile.LifeStartTime = System.DateTime.UtcNow.ToString();
 			
 			// Only a level at or beyond the profile's progress costs a life; replays are free.
