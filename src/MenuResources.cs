@@ -286,9 +286,7 @@ public class MenuResources : MonoBehaviour
     {
         string resourcepath = "2DToolkitResources/HUDs/";
         
-        // This must equal the number of IconType values, and those values must run from 0 with no
-        // gaps. If there are more values, the later icons are never loaded. If there are fewer,
-        // ToString() yields a bare number such as "17", the load fails and that number is logged.
+        // IconType values must run from 0 to Max with no gaps, so that each index names an icon.
         int enumlength = (int)IconType.Max;
         Icons = new GameObject[enumlength];
         for (int i = 0; i < enumlength; i++)
